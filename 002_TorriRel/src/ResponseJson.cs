@@ -1,0 +1,16 @@
+using System.Xml.Serialization;
+
+namespace TorriRel
+{
+    public class ResponseJson
+    {
+        
+        public ResponseJson()
+        {
+            
+        }
+
+        public string status { get; set; }
+
+    }
+}
