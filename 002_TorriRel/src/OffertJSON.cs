@@ -39,7 +39,7 @@ namespace TorriRel
 		[JsonProperty("user_ip")]
 		public string userIp { get; set; }
 
-		[JsonProperty("source_id ")]
+		[JsonProperty("source_id")]
 		public string sourceId { get; set;}
 
 		public static string KEY = "YOUR_ACCESS_KEY";

@@ -13,7 +13,6 @@ using Android.Graphics;
 using Android.OS;
 using Android.Net;
 using Android.Runtime;
-using Android.Nfc;
 using Android.Views;
 using System.Net;
 using TorriRel.BL.Managers;
@@ -22,9 +21,7 @@ using System.Collections.Generic;
 using TorriRel.Adapters;
 using Android.Widget;
 using System.IO;
-using Android.Provider;
 using Android.Util;
-using TorriRel.Utils;
 using Google.Analytics.Tracking;
 using System.Threading.Tasks;
 

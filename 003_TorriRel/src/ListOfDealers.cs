@@ -14,7 +14,6 @@ using System.Collections.Generic;
 using TorriRel.Adapters;
 using TorriRel.BL;
 using Android.Widget;
-using TorriRel.Androids.ExtendMethods;
 
 namespace TorriRel
 {

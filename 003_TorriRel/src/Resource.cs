@@ -187,8 +187,17 @@ namespace TorriRel {
 			// aapt resource value: 0x7f020018
 			public const int gallery_button_selector = 2130837528;
 			
+			// aapt resource value: 0x7f020035
+			public const int generic_car_image = 2130837557;
+			
 			// aapt resource value: 0x7f020019
 			public const int Icon = 2130837529;
+			
+			// aapt resource value: 0x7f020036
+			public const int like_active_icon = 2130837558;
+			
+			// aapt resource value: 0x7f020037
+			public const int like_btn = 2130837559;
 			
 			// aapt resource value: 0x7f02001a
 			public const int list_selector = 2130837530;
@@ -268,6 +277,15 @@ namespace TorriRel {
 			// aapt resource value: 0x7f020033
 			public const int text_selector = 2130837555;
 			
+			// aapt resource value: 0x7f020038
+			public const int textview_details_one_choice = 2130837560;
+			
+			// aapt resource value: 0x7f020039
+			public const int textview_details_optional = 2130837561;
+			
+			// aapt resource value: 0x7f02003a
+			public const int textview_square_header = 2130837562;
+			
 			// aapt resource value: 0x7f020034
 			public const int ulubione = 2130837556;
 			
@@ -282,6 +300,21 @@ namespace TorriRel {
 		
 		public class Id {
 			
+			// aapt resource value: 0x7f080047
+			public const int CarDetailsCarEngine = 2131230791;
+			
+			// aapt resource value: 0x7f080048
+			public const int CarDetailsCarImageView = 2131230792;
+			
+			// aapt resource value: 0x7f080049
+			public const int CarDetailsCarNameHeader = 2131230793;
+			
+			// aapt resource value: 0x7f08004a
+			public const int CarDetailsCarPrice = 2131230794;
+			
+			// aapt resource value: 0x7f08004b
+			public const int CarDetailsTopHeaderTitle = 2131230795;
+			
 			// aapt resource value: 0x7f080027
 			public const int CarList = 2131230759;
 			
@@ -291,17 +324,29 @@ namespace TorriRel {
 			// aapt resource value: 0x7f080009
 			public const int EngineTextView = 2131230729;
 			
+			// aapt resource value: 0x7f08004c
+			public const int ErrorPublishOkButton = 2131230796;
+			
 			// aapt resource value: 0x7f080032
 			public const int FavoritesList = 2131230770;
 			
 			// aapt resource value: 0x7f080005
 			public const int FlyOutContainer = 2131230725;
 			
+			// aapt resource value: 0x7f08004d
+			public const int FlyOutContainer1 = 2131230797;
+			
 			// aapt resource value: 0x7f08000c
 			public const int FlyOutContent = 2131230732;
 			
 			// aapt resource value: 0x7f080034
 			public const int FlyOutMenu = 2131230772;
+			
+			// aapt resource value: 0x7f08004e
+			public const int Gallery = 2131230798;
+			
+			// aapt resource value: 0x7f08004f
+			public const int GalleryWidget = 2131230799;
 			
 			// aapt resource value: 0x7f080014
 			public const int LikeButton = 2131230740;
@@ -330,14 +375,26 @@ namespace TorriRel {
 			// aapt resource value: 0x7f08000a
 			public const int ProductionYear = 2131230730;
 			
+			// aapt resource value: 0x7f080050
+			public const int ProgressBar = 2131230800;
+			
+			// aapt resource value: 0x7f080051
+			public const int SmallMenu = 2131230801;
+			
 			// aapt resource value: 0x7f08001b
 			public const int StandardButton = 2131230747;
+			
+			// aapt resource value: 0x7f080052
+			public const int SuccessPublishOkButton = 2131230802;
 			
 			// aapt resource value: 0x7f080018
 			public const int TechnicalButton = 2131230744;
 			
 			// aapt resource value: 0x7f080033
 			public const int TextCustomRow = 2131230771;
+			
+			// aapt resource value: 0x7f080053
+			public const int TextViewPhone = 2131230803;
 			
 			// aapt resource value: 0x7f080001
 			public const int TitleTextView = 2131230721;
@@ -354,14 +411,35 @@ namespace TorriRel {
 			// aapt resource value: 0x7f080000
 			public const int back = 2131230720;
 			
+			// aapt resource value: 0x7f080054
+			public const int backButton = 2131230804;
+			
+			// aapt resource value: 0x7f080055
+			public const int bottomLeft = 2131230805;
+			
+			// aapt resource value: 0x7f080056
+			public const int bottomPrice = 2131230806;
+			
+			// aapt resource value: 0x7f080057
+			public const int bottomRight = 2131230807;
+			
 			// aapt resource value: 0x7f08001a
 			public const int buttonC = 2131230746;
 			
 			// aapt resource value: 0x7f08002d
 			public const int cancel = 2131230765;
 			
+			// aapt resource value: 0x7f080058
+			public const int carImage = 2131230808;
+			
+			// aapt resource value: 0x7f080059
+			public const int carsListView = 2131230809;
+			
 			// aapt resource value: 0x7f08002a
 			public const int city = 2131230762;
+			
+			// aapt resource value: 0x7f08005a
+			public const int closeButton = 2131230810;
 			
 			// aapt resource value: 0x7f080045
 			public const int custombutton = 2131230789;
@@ -372,6 +450,12 @@ namespace TorriRel {
 			// aapt resource value: 0x7f080039
 			public const int dealerLayout = 2131230777;
 			
+			// aapt resource value: 0x7f08005b
+			public const int dealerTelephone = 2131230811;
+			
+			// aapt resource value: 0x7f08005c
+			public const int dealers = 2131230812;
+			
 			// aapt resource value: 0x7f08003c
 			public const int facebook = 2131230780;
 			
@@ -380,6 +464,9 @@ namespace TorriRel {
 			
 			// aapt resource value: 0x7f080030
 			public const int favoriteButton = 2131230768;
+			
+			// aapt resource value: 0x7f08005d
+			public const int favorites = 2131230813;
 			
 			// aapt resource value: 0x7f080031
 			public const int favoritesButton = 2131230769;
@@ -405,11 +492,23 @@ namespace TorriRel {
 			// aapt resource value: 0x7f080007
 			public const int galleryOfSelectedCar = 2131230727;
 			
+			// aapt resource value: 0x7f08005e
+			public const int generationSpinner = 2131230814;
+			
+			// aapt resource value: 0x7f08005f
+			public const int helpButton = 2131230815;
+			
+			// aapt resource value: 0x7f080060
+			public const int home = 2131230816;
+			
 			// aapt resource value: 0x7f080017
 			public const int imageCar = 2131230743;
 			
 			// aapt resource value: 0x7f080012
 			public const int imagePhoto = 2131230738;
+			
+			// aapt resource value: 0x7f080061
+			public const int leftEq = 2131230817;
 			
 			// aapt resource value: 0x7f08000e
 			public const int linearLayout2 = 2131230734;
@@ -417,11 +516,32 @@ namespace TorriRel {
 			// aapt resource value: 0x7f080015
 			public const int linearLayout5 = 2131230741;
 			
+			// aapt resource value: 0x7f080062
+			public const int listView1 = 2131230818;
+			
 			// aapt resource value: 0x7f080004
 			public const int ll = 2131230724;
 			
+			// aapt resource value: 0x7f080063
+			public const int makeSpinner = 2131230819;
+			
+			// aapt resource value: 0x7f080064
+			public const int modelSpinner = 2131230820;
+			
+			// aapt resource value: 0x7f080065
+			public const int no = 2131230821;
+			
 			// aapt resource value: 0x7f080029
 			public const int noCar = 2131230761;
+			
+			// aapt resource value: 0x7f080066
+			public const int noCarsText = 2131230822;
+			
+			// aapt resource value: 0x7f080067
+			public const int noDetails = 2131230823;
+			
+			// aapt resource value: 0x7f080068
+			public const int noFav = 2131230824;
 			
 			// aapt resource value: 0x7f08003f
 			public const int noFavourites = 2131230783;
@@ -438,6 +558,18 @@ namespace TorriRel {
 			// aapt resource value: 0x7f08002c
 			public const int ok = 2131230764;
 			
+			// aapt resource value: 0x7f080069
+			public const int optional = 2131230825;
+			
+			// aapt resource value: 0x7f08006a
+			public const int optionalLine = 2131230826;
+			
+			// aapt resource value: 0x7f08006b
+			public const int popupButton = 2131230827;
+			
+			// aapt resource value: 0x7f08006c
+			public const int popuptextView = 2131230828;
+			
 			// aapt resource value: 0x7f080006
 			public const int progressBar = 2131230726;
 			
@@ -450,8 +582,17 @@ namespace TorriRel {
 			// aapt resource value: 0x7f080026
 			public const int relativeLayout2 = 2131230758;
 			
+			// aapt resource value: 0x7f08006d
+			public const int rightEq = 2131230829;
+			
 			// aapt resource value: 0x7f080003
 			public const int scrollView1 = 2131230723;
+			
+			// aapt resource value: 0x7f08006e
+			public const int selectCarText = 2131230830;
+			
+			// aapt resource value: 0x7f08006f
+			public const int share = 2131230831;
 			
 			// aapt resource value: 0x7f080044
 			public const int spinnerText = 2131230788;
@@ -459,8 +600,23 @@ namespace TorriRel {
 			// aapt resource value: 0x7f080043
 			public const int spinner_item_dropdown = 2131230787;
 			
+			// aapt resource value: 0x7f080070
+			public const int standard = 2131230832;
+			
+			// aapt resource value: 0x7f080071
+			public const int standardLine = 2131230833;
+			
+			// aapt resource value: 0x7f080072
+			public const int standardOptional = 2131230834;
+			
 			// aapt resource value: 0x7f080046
 			public const int starbutton = 2131230790;
+			
+			// aapt resource value: 0x7f080073
+			public const int taskbarText = 2131230835;
+			
+			// aapt resource value: 0x7f080074
+			public const int technical = 2131230836;
 			
 			// aapt resource value: 0x7f08002e
 			public const int telephone = 2131230766;
@@ -480,11 +636,29 @@ namespace TorriRel {
 			// aapt resource value: 0x7f080025
 			public const int textView2 = 2131230757;
 			
+			// aapt resource value: 0x7f080075
+			public const int textView3 = 2131230837;
+			
+			// aapt resource value: 0x7f080076
+			public const int textView4 = 2131230838;
+			
 			// aapt resource value: 0x7f08001e
 			public const int textView6 = 2131230750;
 			
+			// aapt resource value: 0x7f080077
+			public const int titleText = 2131230839;
+			
 			// aapt resource value: 0x7f080010
 			public const int tittle = 2131230736;
+			
+			// aapt resource value: 0x7f080078
+			public const int upperLeft = 2131230840;
+			
+			// aapt resource value: 0x7f080079
+			public const int upperRight = 2131230841;
+			
+			// aapt resource value: 0x7f08007a
+			public const int versionSpinner = 2131230842;
 			
 			// aapt resource value: 0x7f080002
 			public const int view1 = 2131230722;
@@ -506,11 +680,17 @@ namespace TorriRel {
 		
 		public class Layout {
 			
+			// aapt resource value: 0x7f03001c
+			public const int CarDealerItemlist = 2130903068;
+			
 			// aapt resource value: 0x7f030000
 			public const int CarDealerList = 2130903040;
 			
 			// aapt resource value: 0x7f030001
 			public const int CarDealerListMail = 2130903041;
+			
+			// aapt resource value: 0x7f03001d
+			public const int CarDetails = 2130903069;
 			
 			// aapt resource value: 0x7f030002
 			public const int CarDetailsEq = 2130903042;
@@ -524,6 +704,9 @@ namespace TorriRel {
 			// aapt resource value: 0x7f030005
 			public const int CarListItem = 2130903045;
 			
+			// aapt resource value: 0x7f03001e
+			public const int Cars = 2130903070;
+			
 			// aapt resource value: 0x7f030006
 			public const int CarScreen = 2130903046;
 			
@@ -536,8 +719,29 @@ namespace TorriRel {
 			// aapt resource value: 0x7f030009
 			public const int ContentLayout = 2130903049;
 			
+			// aapt resource value: 0x7f03001f
+			public const int DealerList = 2130903071;
+			
 			// aapt resource value: 0x7f03000a
 			public const int DealerListItem = 2130903050;
+			
+			// aapt resource value: 0x7f030020
+			public const int DealerQuestion = 2130903072;
+			
+			// aapt resource value: 0x7f030021
+			public const int DealerTelephoneQuestion = 2130903073;
+			
+			// aapt resource value: 0x7f030022
+			public const int details = 2130903074;
+			
+			// aapt resource value: 0x7f030023
+			public const int details_none = 2130903075;
+			
+			// aapt resource value: 0x7f030024
+			public const int details_row_1_choice = 2130903076;
+			
+			// aapt resource value: 0x7f030025
+			public const int details_row_2_choices = 2130903077;
 			
 			// aapt resource value: 0x7f03000b
 			public const int dialog_layout = 2130903051;
@@ -548,17 +752,32 @@ namespace TorriRel {
 			// aapt resource value: 0x7f03000d
 			public const int dialogNumber = 2130903053;
 			
+			// aapt resource value: 0x7f030026
+			public const int ErrorDialog = 2130903078;
+			
 			// aapt resource value: 0x7f03000e
 			public const int Facebook = 2130903054;
 			
 			// aapt resource value: 0x7f03000f
 			public const int FavoriteListItem = 2130903055;
 			
+			// aapt resource value: 0x7f030027
+			public const int favorites_empty = 2130903079;
+			
+			// aapt resource value: 0x7f030028
+			public const int favorites_list = 2130903080;
+			
+			// aapt resource value: 0x7f030029
+			public const int favorites_row = 2130903081;
+			
 			// aapt resource value: 0x7f030010
 			public const int FavoritesScreen = 2130903056;
 			
 			// aapt resource value: 0x7f030011
 			public const int HomeScreen = 2130903057;
+			
+			// aapt resource value: 0x7f03002a
+			public const int listItem = 2130903082;
 			
 			// aapt resource value: 0x7f030012
 			public const int MenuLayout = 2130903058;
@@ -569,6 +788,9 @@ namespace TorriRel {
 			// aapt resource value: 0x7f030014
 			public const int noOptionalsDetails = 2130903060;
 			
+			// aapt resource value: 0x7f03002b
+			public const int popup_windowdodelete = 2130903083;
+			
 			// aapt resource value: 0x7f030015
 			public const int row = 2130903061;
 			
@@ -577,6 +799,12 @@ namespace TorriRel {
 			
 			// aapt resource value: 0x7f030017
 			public const int row_spinner = 2130903063;
+			
+			// aapt resource value: 0x7f03002c
+			public const int spinner_dropdown_item = 2130903084;
+			
+			// aapt resource value: 0x7f03002d
+			public const int spinner_item = 2130903085;
 			
 			// aapt resource value: 0x7f030018
 			public const int SpinnerText = 2130903064;
@@ -589,6 +817,9 @@ namespace TorriRel {
 			
 			// aapt resource value: 0x7f03001b
 			public const int TabBar = 2130903067;
+			
+			// aapt resource value: 0x7f03002e
+			public const int TwoRowListItem = 2130903086;
 			
 			static Layout() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -618,6 +849,9 @@ namespace TorriRel {
 			
 			// aapt resource value: 0x7f040004
 			public const int TechnicalEq = 2130968580;
+			
+			// aapt resource value: 0x7f040040
+			public const int WalutaPL = 2130968640;
 			
 			// aapt resource value: 0x7f040024
 			public const int acceleration = 2130968612;
@@ -649,8 +883,14 @@ namespace TorriRel {
 			// aapt resource value: 0x7f040025
 			public const int consumption = 2130968613;
 			
+			// aapt resource value: 0x7f040041
+			public const int cubicCapacity = 2130968641;
+			
 			// aapt resource value: 0x7f040032
 			public const int currency = 2130968626;
+			
+			// aapt resource value: 0x7f040042
+			public const int cylinder = 2130968642;
 			
 			// aapt resource value: 0x7f04002d
 			public const int cylinders = 2130968621;
@@ -658,14 +898,35 @@ namespace TorriRel {
 			// aapt resource value: 0x7f04000f
 			public const int dealer = 2130968591;
 			
+			// aapt resource value: 0x7f040043
+			public const int delInFav = 2130968643;
+			
 			// aapt resource value: 0x7f040038
 			public const int deleteFavourites = 2130968632;
+			
+			// aapt resource value: 0x7f040044
+			public const int dimensions = 2130968644;
+			
+			// aapt resource value: 0x7f040045
+			public const int effiency = 2130968645;
+			
+			// aapt resource value: 0x7f040046
+			public const int emailAdd = 2130968646;
+			
+			// aapt resource value: 0x7f040047
+			public const int emailVisualization = 2130968647;
 			
 			// aapt resource value: 0x7f040033
 			public const int email_text = 2130968627;
 			
 			// aapt resource value: 0x7f04002f
 			public const int engine = 2130968623;
+			
+			// aapt resource value: 0x7f040048
+			public const int errorGallery = 2130968648;
+			
+			// aapt resource value: 0x7f040049
+			public const int errorInternetConnection = 2130968649;
 			
 			// aapt resource value: 0x7f04003f
 			public const int errorOffert = 2130968639;
@@ -676,11 +937,20 @@ namespace TorriRel {
 			// aapt resource value: 0x7f040014
 			public const int facebookLogin = 2130968596;
 			
+			// aapt resource value: 0x7f04004a
+			public const int favadd = 2130968650;
+			
 			// aapt resource value: 0x7f04000c
 			public const int favorites = 2130968588;
 			
 			// aapt resource value: 0x7f040030
 			public const int favourites = 2130968624;
+			
+			// aapt resource value: 0x7f04004b
+			public const int favremove = 2130968651;
+			
+			// aapt resource value: 0x7f04004c
+			public const int fuelConsumption = 2130968652;
 			
 			// aapt resource value: 0x7f040003
 			public const int ga_trackingId = 2130968579;
@@ -688,11 +958,23 @@ namespace TorriRel {
 			// aapt resource value: 0x7f040021
 			public const int gallery = 2130968609;
 			
+			// aapt resource value: 0x7f04004d
+			public const int horsePower = 2130968653;
+			
 			// aapt resource value: 0x7f040036
 			public const int internet = 2130968630;
 			
 			// aapt resource value: 0x7f04003c
 			public const int keyWords = 2130968636;
+			
+			// aapt resource value: 0x7f04004e
+			public const int lblEquipmentComfort = 2130968654;
+			
+			// aapt resource value: 0x7f04004f
+			public const int lblEquipmentLux = 2130968655;
+			
+			// aapt resource value: 0x7f040050
+			public const int lblEquipmentSafety = 2130968656;
 			
 			// aapt resource value: 0x7f040002
 			public const int library_name = 2130968578;
@@ -706,6 +988,9 @@ namespace TorriRel {
 			// aapt resource value: 0x7f040023
 			public const int maxSpeed = 2130968611;
 			
+			// aapt resource value: 0x7f040051
+			public const int model = 2130968657;
+			
 			// aapt resource value: 0x7f040028
 			public const int modelYear = 2130968616;
 			
@@ -714,6 +999,9 @@ namespace TorriRel {
 			
 			// aapt resource value: 0x7f040039
 			public const int noData = 2130968633;
+			
+			// aapt resource value: 0x7f040052
+			public const int noData2 = 2130968658;
 			
 			// aapt resource value: 0x7f040020
 			public const int noFavouritesCar = 2130968608;
@@ -727,6 +1015,12 @@ namespace TorriRel {
 			// aapt resource value: 0x7f04000e
 			public const int offer = 2130968590;
 			
+			// aapt resource value: 0x7f040053
+			public const int offerFailSend = 2130968659;
+			
+			// aapt resource value: 0x7f040054
+			public const int offerSuccessSend = 2130968660;
+			
 			// aapt resource value: 0x7f040031
 			public const int offert = 2130968625;
 			
@@ -739,11 +1033,29 @@ namespace TorriRel {
 			// aapt resource value: 0x7f04000b
 			public const int optional = 2130968587;
 			
+			// aapt resource value: 0x7f040055
+			public const int optionalEquipment = 2130968661;
+			
 			// aapt resource value: 0x7f040026
 			public const int performance = 2130968614;
 			
 			// aapt resource value: 0x7f04002b
 			public const int power = 2130968619;
+			
+			// aapt resource value: 0x7f040056
+			public const int priceCurrency = 2130968662;
+			
+			// aapt resource value: 0x7f040057
+			public const int production = 2130968663;
+			
+			// aapt resource value: 0x7f040058
+			public const int s_MAKE = 2130968664;
+			
+			// aapt resource value: 0x7f040059
+			public const int s_MODEL = 2130968665;
+			
+			// aapt resource value: 0x7f04005a
+			public const int s_VERSION = 2130968666;
 			
 			// aapt resource value: 0x7f040019
 			public const int safety = 2130968601;
@@ -766,8 +1078,14 @@ namespace TorriRel {
 			// aapt resource value: 0x7f04000a
 			public const int standard = 2130968586;
 			
+			// aapt resource value: 0x7f04005b
+			public const int standardEquipment = 2130968667;
+			
 			// aapt resource value: 0x7f04001c
 			public const int tank = 2130968604;
+			
+			// aapt resource value: 0x7f04005c
+			public const int technicalDetails = 2130968668;
 			
 			// aapt resource value: 0x7f040009
 			public const int technical_data = 2130968585;
@@ -787,11 +1105,17 @@ namespace TorriRel {
 			// aapt resource value: 0x7f04001d
 			public const int weight = 2130968605;
 			
+			// aapt resource value: 0x7f04005d
+			public const int year = 2130968669;
+			
 			// aapt resource value: 0x7f040029
 			public const int yearOfProduction = 2130968617;
 			
 			// aapt resource value: 0x7f04002a
 			public const int years = 2130968618;
+			
+			// aapt resource value: 0x7f04005e
+			public const int z_ = 2130968670;
 			
 			static String() {
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

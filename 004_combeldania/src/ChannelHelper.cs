@@ -115,7 +115,7 @@ namespace com.beldania
             Channel c7 = new Channel(7, 2431, 2442, 2453);
             Channel c8 = new Channel(8, 2436, 2447, 2458);
             Channel c9 = new Channel(9, 2441, 2452, 2463);
-            Channel c10 = new Channel(10, 2451, 2457, 2468);
+            Channel c10 = new Channel(10, 2446, 2457, 2468);
             Channel c11 = new Channel(11, 2451, 2462, 2473);
             Channel c12 = new Channel(12, 2456, 2467, 2478);
             Channel c13 = new Channel(13, 2461, 2472, 2483);

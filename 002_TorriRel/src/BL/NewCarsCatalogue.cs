@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using System.Xml.Serialization;
-using TorriRel.XML;
 using TorriRel.DL;
 
 namespace TorriRel.BL

@@ -2,7 +2,7 @@ using System.Xml.Serialization;
 
 namespace TorriRel.BL
 {
-     public class PackageEquipment : TorriRel.BL.Contracts.BusinessEntityBase
+     public class PackageEquipment : TorriRel.BL.Contracts.OuterBusinessEntityBase
      {
 
                         [XmlAttribute("id_Package")]

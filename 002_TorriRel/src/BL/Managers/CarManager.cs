@@ -10,8 +10,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TorriRel.DAL;
-using TorriRel.BL.VO;
-using TorriRel.Util;
 
 namespace TorriRel.BL.Managers
 {

@@ -17,7 +17,6 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using TorriRel.Core.Utils;
-using TorriRel.Core.Managers;
 using TorriRel.BL.Managers;
 using TorriRel.BL;
 using Java.Net;
@@ -28,7 +27,6 @@ using Java.Util;
 using Android.Telephony;
 using Android.Net.Wifi;
 using Android.Accounts;
-using Org.Json;
 using Newtonsoft.Json;
 
 namespace TorriRel.Androids.Screens

@@ -14,8 +14,6 @@ using System.Text.RegularExpressions;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
-using Android.Database;
-using Android.Database.Sqlite;
 using Android.Graphics;
 using Android.OS;
 using Android.Runtime;

@@ -15,15 +15,11 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Facebook;
-using TorriRel.Utils;
 using BugSense;
-using Android.Views.InputMethods;
 
 using Android.Content.PM;
-using BugSense.Targets;
 using TorriRel.BL.Managers;
 using TorriRel.BL;
-using TorriRelAndroidTest.Utils;
 using Google.Analytics.Tracking;
 
 namespace TorriRel.Androids.Screens

@@ -1,0 +1,6 @@
+namespace TorriRel.BL
+{
+    public class Session
+    {
+    }
+}
