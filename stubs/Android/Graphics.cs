@@ -35,15 +35,13 @@ namespace Android.Graphics
 
 	public class Typeface : Java.Lang.Object
 	{
-		internal readonly string asset;
-
-		Typeface(string asset) { this.asset = asset; }
+		Typeface() { }
 
 		// The font must be among the app's assets.
 		public static Typeface CreateFromAsset(AssetManager mgr, string path)
 		{
 			using (mgr.Open(path)) { }
-			return new Typeface(path);
+			return new Typeface();
 		}
 	}
 

@@ -456,7 +456,6 @@ namespace Android.Runtime
 		static Dictionary<string, int> ids;
 		static Dictionary<string, string> files;
 		static Dictionary<string, string> strings;
-		static string stringsLocale;
 		static readonly HashSet<Assembly> updated = new HashSet<Assembly>();
 
 		internal static Type[] Types(Assembly a)
@@ -553,20 +552,13 @@ namespace Android.Runtime
 		internal static string GetString(int id)
 		{
 			var name = Name(id, "string");
-			var c = new CultureInfo(Settings.Locale ?? "en-US");
-			if (strings == null || stringsLocale != c.Name) {
-				// Resources/values, then values-<lang>, then values-<lang>-r<REGION> override.
-				var folders = new List<string> { "values", "values-" + c.TwoLetterISOLanguageName };
-				if (c.Name.Contains('-'))
-					folders.Add(folders[1] + "-r" + c.Name.Substring(c.Name.IndexOf('-') + 1));
+			if (strings == null) {
 				var d = new Dictionary<string, string>();
-				foreach (var f in folders)
-					foreach (var file in Files().Keys.Where(k => k.StartsWith("Resources/" + f + "/") && k.EndsWith(".xml")).OrderBy(k => k))
-						using (var st = Open(file))
-							foreach (var e in XDocument.Load(st).Root.Elements("string"))
-								d[(string)e.Attribute("name")] = Unescape(e.Value);
+				foreach (var file in Files().Keys.Where(k => k.StartsWith("Resources/values/") && k.EndsWith(".xml")))
+					using (var st = Open(file))
+						foreach (var e in XDocument.Load(st).Root.Elements("string"))
+							d[(string)e.Attribute("name")] = Unescape(e.Value);
 				strings = d;
-				stringsLocale = c.Name;
 			}
 			if (strings.TryGetValue(name, out var s))
 				return s;

@@ -27,9 +27,6 @@ namespace Android.Views
 	public class View : Java.Lang.Object
 	{
 		internal ViewGroup parent;
-		internal string background;
-		internal int minHeight;
-		internal int[] padding;
 
 		public View(Context context) { Context = context; }
 
@@ -46,8 +43,6 @@ namespace Android.Views
 		public ViewGroup.LayoutParams LayoutParameters { get; set; }
 
 		public event EventHandler Click;
-
-		internal bool HasClick { get { return Click != null; } }
 
 		public bool PerformClick()
 		{
@@ -70,11 +65,13 @@ namespace Android.Views
 
 		internal virtual View Find(int id) { return Id == id ? this : null; }
 
-		public void SetBackgroundResource(int resid) { background = Host.DrawableName(resid); }
+		// Backgrounds, sizes and padding do not show on the phone's text screen; a missing drawable
+		// still throws.
+		public void SetBackgroundResource(int resid) { Host.DrawableName(resid); }
 
-		public void SetMinimumHeight(int minHeight) { this.minHeight = minHeight; }
+		public void SetMinimumHeight(int minHeight) { }
 
-		public void SetPadding(int left, int top, int right, int bottom) { padding = new[] { left, top, right, bottom }; }
+		public void SetPadding(int left, int top, int right, int bottom) { }
 
 		// The state the phone's screen prints after "<id name> <type>"; custom views override it.
 		public virtual string HostDescribe() { return null; }

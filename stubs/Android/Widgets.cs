@@ -24,18 +24,6 @@ namespace Android.Widget
 		public LinearLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
 	}
 
-	public class RelativeLayout : ViewGroup
-	{
-		public RelativeLayout(Context context) : base(context) { }
-		public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-	}
-
-	public class ScrollView : FrameLayout
-	{
-		public ScrollView(Context context) : base(context) { }
-		public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-	}
-
 	public class TabWidget : LinearLayout
 	{
 		public TabWidget(Context context) : base(context) { }
@@ -57,10 +45,6 @@ namespace Android.Widget
 	public class TextView : View
 	{
 		string text = "";
-		internal Typeface typeface;
-		internal Color textColor;
-		internal float textSize;
-		internal int minTextHeight;
 
 		public TextView(Context context) : base(context) { }
 		public TextView(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -75,13 +59,14 @@ namespace Android.Widget
 
 		public void SetText(string text, BufferType type) { Text = text; }
 
-		public void SetTypeface(Typeface tf, TypefaceStyle style) { typeface = tf; }
+		// Fonts, colours and sizes do not show on the phone's text screen.
+		public void SetTypeface(Typeface tf, TypefaceStyle style) { }
 
-		public void SetTextColor(Color color) { textColor = color; }
+		public void SetTextColor(Color color) { }
 
-		public void SetTextSize(ComplexUnitType unit, float size) { textSize = size; }
+		public void SetTextSize(ComplexUnitType unit, float size) { }
 
-		public void SetMinHeight(int minHeight) { minTextHeight = minHeight; }
+		public void SetMinHeight(int minHeight) { }
 
 		public override string HostDescribe() { return "\"" + text.Replace("\n", "\\n") + "\""; }
 
@@ -106,7 +91,6 @@ namespace Android.Widget
 	public class ImageView : View
 	{
 		internal Drawable image;
-		internal ScaleType scaleType;
 
 		public ImageView(Context context) : base(context) { }
 		public ImageView(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -115,7 +99,7 @@ namespace Android.Widget
 
 		public void SetImageBitmap(Bitmap bm) { image = bm == null ? null : new BitmapDrawable(bm); }
 
-		public void SetScaleType(ScaleType scaleType) { this.scaleType = scaleType; }
+		public void SetScaleType(ScaleType scaleType) { }
 
 		public override string HostDescribe() { return image?.Describe() + (LayoutParameters == null ? "" : " shown " + LayoutParameters.Width + "x" + LayoutParameters.Height); }
 
@@ -385,19 +369,13 @@ namespace Android.Widget
 		public class TabSpec : Java.Lang.Object
 		{
 			internal readonly string tag;
-			internal string label;
-			internal Drawable icon;
 			internal Intent intent;
 			internal Activity activity;
 
 			internal TabSpec(string tag) { this.tag = tag; }
 
-			public TabSpec SetIndicator(string label, Drawable icon)
-			{
-				this.label = label;
-				this.icon = icon;
-				return this;
-			}
+			// The phone's screen names a tab by its tag.
+			public TabSpec SetIndicator(string label, Drawable icon) { return this; }
 
 			public TabSpec SetContent(Intent intent)
 			{

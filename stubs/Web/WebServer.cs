@@ -12,15 +12,9 @@ namespace Web
 	// HttpListener matches a proxy request's absolute URL against its own host, so a plain socket server takes them instead.
 	public class WebServer
 	{
-		public string Prefix;   // "http://127.0.0.1:<port>/" with the port actually bound (port 0 in Start picks a free one)
-		public string QueryLog; // each accepted dealer query, one request URL a line
+		string queryLog; // each accepted dealer query, one request URL a line
 		TcpListener listener;
 		readonly object logLock = new object ();
-
-		public static WebServer Start (string prefix)
-		{
-			return Start (prefix, Path.Combine (Path.GetTempPath (), "dealer-queries.log"));
-		}
 
 		public static WebServer Start (string prefix, string queryLog)
 		{
@@ -29,10 +23,9 @@ namespace Web
 			if (!IPAddress.TryParse (u.Host, out ip))
 				ip = IPAddress.Loopback;
 			WebServer s = new WebServer ();
-			s.QueryLog = queryLog;
+			s.queryLog = queryLog;
 			s.listener = new TcpListener (ip, u.Port);
 			s.listener.Start ();
-			s.Prefix = "http://" + u.Host + ":" + ((IPEndPoint)s.listener.LocalEndpoint).Port + "/";
 			Task.Run (s.AcceptLoop);
 			return s;
 		}
@@ -106,7 +99,7 @@ namespace Web
 					reason = "user_email is not an e-mail address";
 				if (reason == null) {
 					lock (logLock)
-						File.AppendAllText (QueryLog, url.AbsoluteUri + "\n");
+						File.AppendAllText (queryLog, url.AbsoluteUri + "\n");
 					Console.WriteLine ("web: dealer query accepted: " + url.AbsoluteUri);
 				}
 				string json = reason == null ? "{\"status\":\"success\"}" : "{\"status\":\"error\",\"reason\":\"" + reason + "\"}";

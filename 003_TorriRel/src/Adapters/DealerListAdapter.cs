@@ -1,4 +1,6 @@
-// Stand-in for the app's DealerListAdapter, missing from the first commit: one row a dealer, its city and phone.
+/*
+ * Binds a list of dealers to DealerListItem rows: one row a dealer, its city and phone.
+ */
 using System.Collections.Generic;
 using Android.App;
 using Android.Views;

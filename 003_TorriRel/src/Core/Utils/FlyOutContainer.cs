@@ -1,4 +1,6 @@
-// Stand-in for the app's FlyOutContainer, missing from the first commit: a side-menu container whose first child, the menu, shows only while opened.
+/*
+ * CarDetailsScreen's side-menu container: its first child, the menu, shows only while opened.
+ */
 using Android.Content;
 using Android.Util;
 using Android.Views;
