@@ -34,6 +34,8 @@ namespace Tests
                 var s = p.Until("Gallery 2 items");
                 Assert.Equal(2, Regex.Matches(s, "bitmap 800x600 shown 1080x810").Count);
                 Assert.Contains("(404) Not Found", p.Output);
+                // A car that is not found closes the gallery.
+                Assert.StartsWith("CarsScreen", p.Run("back", "start CarGalleryScreen CarID=999", "wait 300"));
             }
         }
 
@@ -62,7 +64,7 @@ namespace Tests
                 Assert.DoesNotContain("dialog", p.Run("tap no"));
                 s = p.Run("tap share", "tap ErrorPublishOkButton");
                 Assert.Equal("SuccessPublishOkButton TextView \"Zapytanie o ofertę zostało wysłane\"", Line(s, "SuccessPublishOkButton"));
-                Assert.Contains("?access=ACCESS_KEY_PLACEHOLDER&offer_id=1004&partner_id=1&user_name=&user_phone=" + number + "&user_email=jan.kowalski@example.com&user_ip=",
+                Assert.Contains("?access=ACCESS_KEY_PLACEHOLDER&offer_id=1004&partner_id=1&user_name=&user_phone=" + number + "&user_email=jan.kowalski%40example.com&user_ip=192.168.1.23&",
                     File.ReadAllText(Path.Combine(p.Folder, "dealer-queries.log")));
             }
         }
@@ -70,14 +72,15 @@ namespace Tests
         [Fact]
         public void T10_NoPhoneNumberAsksForItAndAnEmptyOneFails()
         {
-            string number = Number();
+            string number = "+48 " + Number();
             using (var p = new TorriRelPhone(j => j["phoneNumber"] = "")) {
                 p.OpenCar(0, 1, 0);
                 var s = p.Run("tap SmallMenu", "tap share", "tap ErrorPublishOkButton");
                 Assert.Equal("dealerTelephone EditText \"\"", Line(s, "dealerTelephone"));
                 s = p.Run("type dealerTelephone " + number, "tap ErrorPublishOkButton");
                 Assert.Equal("SuccessPublishOkButton TextView \"Zapytanie o ofertę zostało wysłane\"", Line(s, "SuccessPublishOkButton"));
-                Assert.Contains("&user_phone=" + number + "&", File.ReadAllText(Path.Combine(p.Folder, "dealer-queries.log")));
+                var query = new Uri(File.ReadAllLines(Path.Combine(p.Folder, "dealer-queries.log")).Last()).Query;
+                Assert.Equal(number, System.Web.HttpUtility.ParseQueryString(query)["user_phone"]);
                 // The API answers {"status":"error"} for an empty phone number.
                 s = p.Run("tap ErrorPublishOkButton", "tap share", "tap ErrorPublishOkButton", "tap ErrorPublishOkButton");
                 Assert.Equal("SuccessPublishOkButton TextView \"Nie udało się wysłać zapytania o ofertę\"", Line(s, "SuccessPublishOkButton"));

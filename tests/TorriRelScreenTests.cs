@@ -126,6 +126,12 @@ namespace Tests
                 Assert.Equal("versionSpinner Spinner items: >\"NADWOZIE\"", Line(s, "versionSpinner"));
                 Assert.Equal("carsListView ListView 0 rows", Line(s, "carsListView"));
                 Assert.Equal("noCarsText TextView \"Brak samochodów\"", Line(s, "noCarsText"));
+                // A body type narrows a model without generations too.
+                using (var db = new SQLite.SQLiteConnection(Path.Combine(p.Files, "minezoMobile_db_11.db3")))
+                    db.Execute("UPDATE Car SET Version = ? WHERE ID = ?", 5, 502);
+                s = p.Run("select makeSpinner 1", "select modelSpinner 0", "select versionSpinner 1");
+                Assert.Equal("versionSpinner Spinner items: \"HATCHBACK\", >\"KOMBI\", \"NADWOZIE\"", Line(s, "versionSpinner"));
+                Assert.Equal("carsListView ListView 1 rows", Line(s, "carsListView"));
             }
         }
 
@@ -133,13 +139,16 @@ namespace Tests
         public void T2_ModelWithGenerationsShowsGenerationSpinner()
         {
             using (var p = new TorriRelPhone()) {
-                // Kombi, then the spinner's first item E90 fires: the Touring is an F30, so none yet.
+                // Kombi: the generation placeholder is chosen, so the list holds every Kombi of the model.
                 var s = p.Run("select makeSpinner 0", "select modelSpinner 0", "select versionSpinner 0");
-                Assert.Equal("generationSpinner Spinner items: >\"E90\", \"F30\"", Line(s, "generationSpinner"));
-                Assert.Equal("carsListView ListView 0 rows", Line(s, "carsListView"));
+                Assert.Equal("generationSpinner Spinner items: \"E90\", \"F30\", >\"GENERACJA\"", Line(s, "generationSpinner"));
+                Assert.Equal("upperRight TextView \" 320d\"", Line(s, "upperRight"));
+                // The Touring is an F30.
+                Assert.Equal("carsListView ListView 0 rows", Line(p.Run("select generationSpinner 0"), "carsListView"));
                 s = p.Run("select generationSpinner 1");
                 Assert.Equal("upperLeft TextView \"BMW Seria 3\"", Line(s, "upperLeft"));
                 Assert.Equal("upperRight TextView \" 320d\"", Line(s, "upperRight"));
+                Assert.Equal("carsListView ListView 1 rows", Line(p.Run("select generationSpinner 0", "select generationSpinner 2"), "carsListView"));
             }
         }
 
@@ -170,6 +179,15 @@ namespace Tests
                 Assert.Equal("CarDetailsCarImageView ImageView bitmap 800x600", Line(s, "CarDetailsCarImageView"));
                 s = p.Run("start CarDetailsScreen CarID=999");
                 Assert.Equal("CarDetailsCarNameHeader TextView \"Car not found: 999\"", Line(s, "CarDetailsCarNameHeader"));
+                Assert.StartsWith("CarDetailsScreen", p.Run("tap technical"));
+                Assert.Equal("SuccessPublishOkButton TextView \"Brak zdjęć tego samochodu\"", Line(p.Run("tap Gallery"), "SuccessPublishOkButton"));
+                // A photo that fails to download leaves no file behind.
+                File.Delete(Path.Combine(p.Files, "downloaded0.png"));
+                p.Edit(Offline);
+                p.Run("start CarDetailsScreen CarID=1001");
+                p.Until("System.Net.WebException");
+                p.Run("wait 300");
+                Assert.False(File.Exists(Path.Combine(p.Files, "downloaded0.png")));
             }
         }
 

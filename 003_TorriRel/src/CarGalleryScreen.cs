@@ -130,7 +130,7 @@ namespace TorriRel
 
 			car = CarManager.GetCarFullDetailsCDS (id);
 			try{
-			downloadAsync ();
+			downloadAsync ().ContinueWith (t => { if (t.IsFaulted) Finish (); }, TaskScheduler.FromCurrentSynchronizationContext ());
 				}catch{
 				Finish();
 				}

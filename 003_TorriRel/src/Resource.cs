@@ -1048,6 +1048,9 @@ namespace TorriRel {
 			// aapt resource value: 0x7f040057
 			public const int production = 2130968663;
 			
+			// aapt resource value: 0x7f04005f
+			public const int s_GENERATION = 2130968671;
+			
 			// aapt resource value: 0x7f040058
 			public const int s_MAKE = 2130968664;
 			

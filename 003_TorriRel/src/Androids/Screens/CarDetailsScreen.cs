@@ -246,14 +246,16 @@ namespace TorriRel.Androids.Screens
 			} catch (Exception e) {
 				Console.WriteLine (e.ToString ());
 				error = true;
+				return;
 			}
 			string Filename = "downloaded" + 0 + ".png";
             
             var SDCardRoot = System.Environment.GetFolderPath (System.Environment.SpecialFolder.Personal);
             var FilePath = System.IO.Path.Combine (SDCardRoot, Filename);
-            FileStream fs = new FileStream (FilePath, FileMode.OpenOrCreate);
-			await fs.WriteAsync (TBytes, 0, TBytes.Length);
-			fs.Close ();
+            using (FileStream fs = new FileStream (FilePath, FileMode.Create)) {
+				await fs.WriteAsync (TBytes, 0, TBytes.Length);
+				fs.Close ();
+			}
 			BitmapFactory.Options opts = new BitmapFactory.Options();
 			opts.InJustDecodeBounds = true;
 			await BitmapFactory.DecodeFileAsync(FilePath, opts);
@@ -337,6 +339,7 @@ namespace TorriRel.Androids.Screens
 		}
 		private void _technical_Click(object sender, EventArgs e)
 		{
+			if (car == null) return;
 			Intent intentEquipment = new Intent(this, typeof (CarDetailsEq));
 			intentEquipment.PutExtra("CarID", car.ID);
 			intentEquipment.PutExtra("screenType", 1);
@@ -344,6 +347,7 @@ namespace TorriRel.Androids.Screens
 		}
 		private void _standard_Click(object sender, EventArgs e)
 		{
+			if (car == null) return;
 			Intent intentEquipment = new Intent(this, typeof (CarDetailsEq));
 			intentEquipment.PutExtra("CarID", car.ID);
 			intentEquipment.PutExtra("screenType", 2);
@@ -351,6 +355,7 @@ namespace TorriRel.Androids.Screens
 		}
 		private void _optional_Click(object sender, EventArgs e)
 		{
+			if (car == null) return;
 			Intent intentEquipment = new Intent(this, typeof (CarDetailsEq));
 			intentEquipment.PutExtra("CarID", car.ID);
 			intentEquipment.PutExtra("screenType", 3);
@@ -377,7 +382,7 @@ namespace TorriRel.Androids.Screens
 		public void galleryGo(){
 			ConnectivityManager connec = (ConnectivityManager) GetSystemService (ConnectivityService);
 			NetworkInfo networkInfo = connec.ActiveNetworkInfo;
-			if(car.PhotosFullURLs.Count == 0 || error){
+			if(car == null || car.PhotosFullURLs.Count == 0 || error){
 				Dialog builder = new Dialog(this);
 				builder.RequestWindowFeature(1);
 				builder.SetContentView(Resource.Layout.ErrorDialog);
@@ -423,7 +428,7 @@ namespace TorriRel.Androids.Screens
 		public String getLocalIpAddress(Context context) {
 			WifiManager wifiManager = (WifiManager) context.GetSystemService(Context.WifiService);
 			int x = wifiManager.ConnectionInfo.IpAddress;
-			System.Net.IPAddress ip = System.Net.IPAddress.Parse(wifiManager.ConnectionInfo.IpAddress.ToString());
+			System.Net.IPAddress ip = new System.Net.IPAddress((uint)x);
 			Console.WriteLine("Local IP "+ip.ToString()+string.Empty);
 			return ip.ToString();
 		}
@@ -492,20 +497,20 @@ namespace TorriRel.Androids.Screens
 				builder.SetContentView (Resource.Layout.DealerTelephoneQuestion);
 				EditText number = builder.FindViewById<EditText> (Resource.Id.dealerTelephone);
 				View ok = builder.FindViewById(Resource.Id.ErrorPublishOkButton);
-				View cancel = builder.FindViewById(Resource.Id.ErrorPublishOkButton);
+				View cancel = builder.FindViewById(Resource.Id.no);
 				cancel.Click+= delegate {
 					builder.Dismiss ();
 				};
 				ok.Click += delegate {
 					telephoneNumber = number.Text;
-					url = OFFERT_API+"?access=ACCESS_KEY_PLACEHOLDER&offer_id="+id+"&partner_id="+partnerId+"&user_name=&user_phone="+telephoneNumber+"&user_email="+getEmail()+"&user_ip="+ip+"&source_id=ac-kna-app";
+					url = OFFERT_API+"?access=ACCESS_KEY_PLACEHOLDER&offer_id="+id+"&partner_id="+partnerId+"&user_name=&user_phone="+WebUtility.UrlEncode(telephoneNumber)+"&user_email="+WebUtility.UrlEncode(getEmail())+"&user_ip="+ip+"&source_id=ac-kna-app";
 					builder.Dismiss ();
 					send (url);
 				};
 				builder.Show ();
 			}else{
 				telephoneNumber = getTelephoneNumber ();
-				url = OFFERT_API+"?access=ACCESS_KEY_PLACEHOLDER&offer_id="+id+"&partner_id="+partnerId+"&user_name=&user_phone="+telephoneNumber+"&user_email="+getEmail()+"&user_ip="+ip+"&source_id=ac-kna-app";
+				url = OFFERT_API+"?access=ACCESS_KEY_PLACEHOLDER&offer_id="+id+"&partner_id="+partnerId+"&user_name=&user_phone="+WebUtility.UrlEncode(telephoneNumber)+"&user_email="+WebUtility.UrlEncode(getEmail())+"&user_ip="+ip+"&source_id=ac-kna-app";
 				send (url);
 			}
 		}

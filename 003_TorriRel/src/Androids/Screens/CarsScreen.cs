@@ -2,10 +2,9 @@
  * Drives a cascading car filter with four spinners (make, model, body type, generation) that feed
  * one result list. Each spinner list ends with a placeholder entry whose name is an upper-cased
  * resource string. Each ItemSelected handler stores the chosen entry in a selected field, refills
- * the next spinner down and requeries the list. Choosing a placeholder at any level empties the
- * list and shows the no-cars message. UpdateCarList picks its CarManager query from the selected
- * fields and the flag that UpdateGenerationSpinner sets. OnStart and OnStop report the screen to
- * analytics.
+ * the next spinner down and requeries the list. Choosing the make, model or body type placeholder
+ * empties the list and shows the no-cars message; the generation placeholder chooses none. UpdateCarList picks its CarManager query from the selected
+ * fields. OnStart and OnStop report the screen to analytics.
  */
 using System;
 using System.Collections.Generic;
@@ -49,8 +48,7 @@ namespace TorriRel.Androids.Screens
 		public int Screen;
 		/// <summary>
 		/// UpdateGenerationSpinner sets this to 1 when the chosen model has generations and to 0
-		/// otherwise. While it is non-zero, UpdateCarList can query by model and body type without
-		/// a generation.
+		/// otherwise.
 		/// </summary>
 		public int flag;
 		/// <summary>
@@ -142,7 +140,8 @@ namespace TorriRel.Androids.Screens
 			
 			generationSpinner.ItemSelected +=  delegate(object sender, AdapterView.ItemSelectedEventArgs e)
 			{
-				selectedGeneration = generation[e.Position];
+				// The placeholder, last in the list, chooses no generation.
+				selectedGeneration = e.Position < generation.Count - 1 ? generation[e.Position] : null;
 				// The handler already runs on the UI thread, so RunOnUiThread runs the lambda at
 				// once. UpdateCarList sees the chosen generation and runs the three-argument
 				// query. Clearing the generation afterwards makes later model or body type changes
@@ -248,12 +247,12 @@ namespace TorriRel.Androids.Screens
 			}
 			else
 			{
-				// Branches are tried in this order: model and body type while generations exist
-				// but none is chosen; model, body type and generation; model only; make only;
-				// generation only. Example: model and body type chosen, flag 1, no generation
-				// gives GetCars(selectedModel, selectedVersion). If no branch matches, cars keeps
+				// Branches are tried in this order: model and body type while no generation is
+				// chosen; model, body type and generation; model only; make only; generation
+				// only. Example: model and body type chosen, no generation gives
+				// GetCars(selectedModel, selectedVersion). If no branch matches, cars keeps
 				// its previous value and is rebound as it is.
-				if(selectedModel != null && selectedVersion != null && selectedGeneration == null && flag != 0)
+				if(selectedModel != null && selectedVersion != null && selectedGeneration == null)
 				{
 					cars =  CarManager.GetCars(selectedModel, selectedVersion);
 				}
@@ -446,6 +445,9 @@ namespace TorriRel.Androids.Screens
 					// Generations are loaded for the whole model; they are not narrowed by the
 					// chosen body type.
 					generation = GenerationManager.GetGenerations(selectedModel);
+					// The placeholder goes last and is selected, so a new body type starts with no
+					// generation chosen.
+					generation.Add(new BL.Generation { Generationname = GetString(Resource.String.s_GENERATION) });
 					
 					for(int i=0; i<generation.Count; i++)
 					{
@@ -454,10 +456,10 @@ namespace TorriRel.Androids.Screens
 					ArrayAdapter<BL.Generation> adapter = new ArrayAdapter<BL.Generation> (this, Resource.Layout.spinner_item, generation);
 					adapter.SetDropDownViewResource (Resource.Layout.spinner_dropdown_item);
 					generationSpinner.Adapter = adapter;
+					generationSpinner.SetSelection(generation.Count - 1);
 					
-					// Flag 1 lets UpdateCarList query by model and body type until a generation is
-					// picked. Flag 0 hides the spinner.
-					if(generation.Count > 0 && selectedVersion.Name != GetString(Resource.String.s_VERSION).ToUpper())
+					// Flag 1 shows the spinner. Flag 0 hides it.
+					if(generation.Count > 1 && selectedVersion.Name != GetString(Resource.String.s_VERSION).ToUpper())
 					{
 						flag = 1;
 						generationSpinner.Enabled = true;

@@ -89,6 +89,7 @@ namespace TorriRel.Androids.Screens
 						       catch (Exception ex)
 						       {
 							LogDebug("MAIN copying db " + assetsDbName + " failed " + ex);
+							File.Delete(dstPath);
 						       }
 
 			             }
