@@ -81,6 +81,12 @@ namespace Tests
 
             Write("", Home);
             Until("textName", "\"Disconnected\"");
+
+            // Once the app is closed, its timers stop reading the Wi-Fi.
+            phone.Run("back");
+            Write("Cafe", ("Cafe", 2412, -50, "[ESS]"));
+            phone.Run("wait 1200");
+            Assert.DoesNotContain(NetworkData.Scans, r => r.Ssid == "Cafe");
         }
 
         [Fact]

@@ -188,5 +188,11 @@ namespace com.beldania
             }
             catch { }
         }
+
+        protected override void OnDestroy()
+        {
+            _dataTimer.Dispose();
+            base.OnDestroy();
+        }
     }
 }

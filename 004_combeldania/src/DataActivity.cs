@@ -84,5 +84,11 @@ namespace com.beldania
             catch { }
         }      
 
+        protected override void OnDestroy()
+        {
+            _dataTimer.Dispose();
+            base.OnDestroy();
+        }
+
     }
 }

@@ -76,6 +76,12 @@ namespace com.beldania
             catch { }
         }
 
+        protected override void OnDestroy()
+        {
+            _dataTimer.Dispose();
+            base.OnDestroy();
+        }
+
 
     }
 }

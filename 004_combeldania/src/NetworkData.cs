@@ -9,7 +9,7 @@ namespace com.beldania
 {
     /// <summary>
     /// Shared state between the main activity's timer, which writes it, and the tab activities,
-    /// which read it. It is not synchronized.
+    /// which read it. The scan list is only written and read on the UI thread.
     /// </summary>
     public static class NetworkData
     {

@@ -60,8 +60,7 @@ namespace com.beldania
 
                 int index = 0;
 
-                // ToList takes a snapshot, so the timer thread clearing the cache does not break
-                // the loop.
+                // ToList takes a snapshot of the cache.
                 foreach (ScanResult network in NetworkData.Scans.ToList())
                 {
                     int force = Helper.dBmToQuality(network.Level);
@@ -116,6 +115,12 @@ namespace com.beldania
                 });
             }
             catch { }
+        }
+
+        protected override void OnDestroy()
+        {
+            _dataTimer.Dispose();
+            base.OnDestroy();
         }
       
     }

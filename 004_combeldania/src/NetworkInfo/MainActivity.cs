@@ -84,8 +84,8 @@ namespace com.beldania.NetworkInfo
 
 
         /// <summary>
-        /// Runs on a timer thread. It copies connection, DHCP and scan data into NetworkData, then
-        /// posts the view updates to the UI thread.
+        /// Runs on a timer thread. It copies connection and DHCP data into NetworkData, then posts
+        /// the view updates and the scan refresh to the UI thread.
         /// </summary>
         private void onUpdateData(Object sender, EventArgs e)
         {
@@ -138,19 +138,28 @@ namespace com.beldania.NetworkInfo
 
 
             // The scan cache is rebuilt from scratch on every tick, so networks that drop out of
-            // range disappear from the list.
-            NetworkData.ClearScans();
-            if (_wifiManager.ScanResults != null)
+            // range disappear from the list. It is rebuilt on the UI thread, where the tabs read it.
+            this.RunOnUiThread(() =>
             {
-                foreach (var network in _wifiManager.ScanResults)
+                NetworkData.ClearScans();
+                if (_wifiManager.ScanResults != null)
                 {
-                    if (network != null)
+                    foreach (var network in _wifiManager.ScanResults)
                     {
-                        NetworkData.AddScan(network);
+                        if (network != null)
+                        {
+                            NetworkData.AddScan(network);
+                        }
                     }
                 }
-            }
+            });
         }           
+
+        protected override void OnDestroy()
+        {
+            _dataTimer.Dispose();
+            base.OnDestroy();
+        }
 
         
 
