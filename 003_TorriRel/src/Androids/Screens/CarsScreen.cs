@@ -3,8 +3,9 @@
  * one result list. Each spinner list ends with a placeholder entry whose name is an upper-cased
  * resource string. Each ItemSelected handler stores the chosen entry in a selected field, refills
  * the next spinner down and requeries the list. Choosing the make, model or body type placeholder
- * empties the list and shows the no-cars message; the generation placeholder chooses none. UpdateCarList picks its CarManager query from the selected
- * fields. OnStart and OnStop report the screen to analytics.
+ * empties the list and shows the no-cars message; the generation placeholder chooses none.
+ * UpdateCarList picks its CarManager query from the selected fields. OnStart and OnStop report the
+ * screen to analytics.
  */
 using System;
 using System.Collections.Generic;
