@@ -2,7 +2,7 @@ using System.Xml.Serialization;
 
 namespace TorriRel.BL
 {
-     public class OptionalPackageEquipment : TorriRel.BL.Contracts.OuterBusinessEntityBase
+     public class OptionalPackageEquipment : TorriRel.BL.Contracts.BusinessEntityBase
      {
 
                         [XmlAttribute("id_PackageOptional")]

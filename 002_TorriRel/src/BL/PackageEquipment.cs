@@ -2,7 +2,7 @@ using System.Xml.Serialization;
 
 namespace TorriRel.BL
 {
-     public class PackageEquipment : TorriRel.BL.Contracts.OuterBusinessEntityBase
+     public class PackageEquipment : TorriRel.BL.Contracts.BusinessEntityBase
      {
 
                         [XmlAttribute("id_Package")]

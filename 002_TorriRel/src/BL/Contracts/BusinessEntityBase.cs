@@ -2,9 +2,9 @@ using TorriRel.DL.SQLite;
 
 namespace TorriRel.BL.Contracts
 {
-    public abstract class OuterBusinessEntityBase : IBusinessEntity
+    public abstract class BusinessEntityBase : IBusinessEntity
     {
-        public OuterBusinessEntityBase()
+        public BusinessEntityBase()
         {
         }
 
