@@ -21,11 +21,11 @@ namespace TorriRel.BL
 
         [XmlIgnore]
         [TorriRel.DL.SQLite.Ignore]
-        public int OptionalEquipmentPriceCourency { get; set; }
+        public int OptionalEquipmentPriceCurrency { get; set; }
 
         public string OptionalEquipmentPriceLabel()
         {
-            return OptionalEquipmentPrice + " " + (OptionalEquipmentPriceCourency == 1 ? "PLN" : "EUR");
+            return OptionalEquipmentPrice + " " + (OptionalEquipmentPriceCurrency == 1 ? "PLN" : "EUR");
         }
          public Equipment()
          {

@@ -83,7 +83,7 @@ namespace TorriRel.DL
             {
                 var equipment = Connection.Get<Equipment>(link.IdEquipment);
                 equipment.OptionalEquipmentPrice = link.Price;
-                equipment.OptionalEquipmentPriceCourency = link.Currency;
+                equipment.OptionalEquipmentPriceCurrency = link.Currency;
                 equipments.Add(equipment);
             }
             return equipments;

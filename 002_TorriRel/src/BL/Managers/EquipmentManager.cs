@@ -11,9 +11,9 @@ namespace TorriRel.BL.Managers
             return TorriRel.DL.MwcDatabase.GetEquipments(car.IdPackage).ToList();
         }
 
-        public static IList<Equipment> GetStandardEquipmentForCar(Car car, int cateogryId)
+        public static IList<Equipment> GetStandardEquipmentForCar(Car car, int categoryId)
         {
-            return TorriRel.DL.MwcDatabase.GetEquipments(car.IdPackage, cateogryId).ToList();
+            return TorriRel.DL.MwcDatabase.GetEquipments(car.IdPackage, categoryId).ToList();
         }
 
         public static IList<Equipment> GetOptionalEquipmentForCar(Car car)

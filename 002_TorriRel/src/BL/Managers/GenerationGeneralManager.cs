@@ -8,7 +8,7 @@ namespace TorriRel.BL.Managers
     {
         public static IList<GenerationGeneral> GetFilteredGeneration(List<Car> cars)
         {
-            var list = TorriRel.DL.MwcDatabase.GetItems<GenerationGeneral>() as List<GenerationGeneral>;
+            var list = TorriRel.DL.MwcDatabase.GetItems<GenerationGeneral>();
 
             var result = list.FindAll((GenerationGeneral v) => { return cars.Exists((Car c) => { return c.GenerationId == v.ID; }); });
             Comparison<GenerationGeneral> compareVersions = delegate (GenerationGeneral s1, GenerationGeneral s2)

@@ -7,12 +7,11 @@ namespace TorriRel.BL.Managers
     {
         public static IList<Generation> GetGenerations(TorriRel.BL.Model model)
         {
-            var resultEqwauls = TorriRel.DL.MwcDatabase.GetGenerationsWithCars(model);
+            var result = TorriRel.DL.MwcDatabase.GetGenerationsWithCars(model);
             Comparison<Generation> compareGenerations = delegate (Generation s1, Generation s2)
             {
                 return s1.Generationname.CompareTo(s2.Generationname);
             };
-            var result = resultEqwauls as List<Generation>;
             result.Sort(compareGenerations);
             return result;
         }

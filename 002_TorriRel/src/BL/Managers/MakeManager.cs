@@ -8,7 +8,7 @@ namespace TorriRel.BL.Managers
     {
         public static IList<Make> GetMakes()
         {
-            var list = (List<Make>)MwcDatabase.GetMakesWithCars();
+            var list = MwcDatabase.GetMakesWithCars();
             list.Sort(delegate(Make s1, Make s2) { return s1.Makename.CompareTo(s2.Makename); });
             return list;
         }

@@ -8,7 +8,7 @@ namespace TorriRel.BL.Managers
     {
         public static IList<Model> GetModels(Make make)
         {
-            var list = (List<Model>)MwcDatabase.GetModelsWithCars(make);
+            var list = MwcDatabase.GetModelsWithCars(make);
             list.Sort(delegate(Model s1, Model s2) { return s1.Modelname.CompareTo(s2.Modelname); });
             return list;
         }

@@ -8,7 +8,7 @@ namespace TorriRel.BL.Managers
     {
         public static IList<VersionGeneral> GetFilteredVersions(List<Car> cars)
         {
-            var list = TorriRel.DL.MwcDatabase.GetItems<VersionGeneral>() as List<VersionGeneral>;
+            var list = TorriRel.DL.MwcDatabase.GetItems<VersionGeneral>();
 
             var result = list.FindAll((VersionGeneral v)=> { return cars.Exists((Car c) => { return c.Version == v.ID; }); });
             Comparison<VersionGeneral> compareVersions = delegate (VersionGeneral s1, VersionGeneral s2)

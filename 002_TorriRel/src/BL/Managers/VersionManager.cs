@@ -7,12 +7,11 @@ namespace TorriRel.BL.Managers
     {
         public static IList<Version> GetVersions(TorriRel.BL.Model model)
         {
-            var resultEqwauls=TorriRel.DL.MwcDatabase.GetVersionsWithCars(model);
+            var result=TorriRel.DL.MwcDatabase.GetVersionsWithCars(model);
             Comparison<Version> compareVersions = delegate(Version s1, Version s2)
             {
                 return s1.Versionname.CompareTo(s2.Versionname);
             };
-            var result = resultEqwauls as List<Version>;
             result.Sort(compareVersions); 
             return result; 
         }
