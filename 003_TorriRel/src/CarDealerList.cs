@@ -28,7 +28,7 @@ namespace TorriRel
 	{
 
 
-		protected string[] phoneNumers;
+		protected string[] phoneNumbers;
 
 		protected override void OnCreate (Bundle bundle)
 		{
@@ -46,10 +46,10 @@ namespace TorriRel
 
 			// Filled in the same order as listDealers, which the adapter also shows, so a tapped
 			// row's position indexes its number.
-			phoneNumers = new string[listDealers.Count];
+			phoneNumbers = new string[listDealers.Count];
 			for (int i =0; i<listDealers.Count; i++) {
 				items [i] = listDealers [i].city;
-				phoneNumers [i] = listDealers [i].phone;
+				phoneNumbers [i] = listDealers [i].phone;
 			
 			}
 			ImageButton helpButton = FindViewById<ImageButton> (Resource.Id.helpButton);
@@ -64,7 +64,7 @@ namespace TorriRel
 			ListView.ItemClick+= delegate(object sender, AdapterView.ItemClickEventArgs e) 
 			{
 
-				var number = phoneNumers[e.Position];
+				var number = phoneNumbers[e.Position];
 
 				// ActionView on a tel: URI opens the dialer with the number filled in and does not
 				// place the call.
@@ -83,7 +83,7 @@ namespace TorriRel
 		{
 			base.OnStart ();
 			EasyTracker.GetInstance (this).ActivityStart (this);
-			((ServiceManager)GAServiceManager.Instance).SetLocalDispatchPeriod (5);
+			GAServiceManager.Instance.SetLocalDispatchPeriod (5);
 		}
 
 		protected override void OnStop ()

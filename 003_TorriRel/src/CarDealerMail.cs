@@ -26,17 +26,17 @@ namespace TorriRel
 
             this.SetContentView(Resource.Layout.details);
 
-            var type = Intent.GetIntExtra("make", 1);
+            var makeId = Intent.GetIntExtra("make", 1);
            
-            List<Dealer> d = new Dealers().getDealer(type);
+            List<Dealer> dealers = new Dealers().getDealer(makeId);
 
-            var arrayList = new string[d.Count];
-            mails = new string[d.Count];
+            var cities = new string[dealers.Count];
+            mails = new string[dealers.Count];
 
-            for (int i = 0; i < d.Count; i++)
+            for (int i = 0; i < dealers.Count; i++)
             {
-                arrayList[i] = d[i].city;
-                mails[i] = d[i].email;
+                cities[i] = dealers[i].city;
+                mails[i] = dealers[i].email;
             }
 
             ImageButton backButton = FindViewById<ImageButton>(Resource.Id.backButton);
@@ -48,17 +48,16 @@ namespace TorriRel
 
             ListView listView = FindViewById<ListView>(Android.Resource.Id.List);
 
-            listView.Adapter = new DealerListAdapter(this, d);
+            listView.Adapter = new DealerListAdapter(this, dealers);
 
             ListView.ItemClick += (object sender, AdapterView.ItemClickEventArgs e) =>
             {
-               Context context = this;
-               Resources resource=context.Resources;
+               Resources resource=Resources;
 
                string message = resource.GetString(Resource.String.emailVisualization);
                string subject = resource.GetString(Resource.String.emailAdd);
 
-               string track= mails[e.Position];
+               string email= mails[e.Position];
 
                ISharedPreferences pref;
                pref = GetSharedPreferences("Config File Name", FileCreationMode.Private);
@@ -66,12 +65,12 @@ namespace TorriRel
 
                TorriRel.BL.Car car = TorriRel.BL.Managers.CarManager.GetCarFullDetails(carId);
 
-               string TraceString = car.MakeFull.Makename + " " + car.ModelFull.Modelname + " " + car.Engine;        
+               string carName = car.MakeFull.Makename + " " + car.ModelFull.Modelname + " " + car.Engine;        
 
                Intent emailIntent = new Intent(Android.Content.Intent.ActionSend);
-               emailIntent.PutExtra(Android.Content.Intent.ExtraEmail, new string[] { track });
+               emailIntent.PutExtra(Android.Content.Intent.ExtraEmail, new string[] { email });
                emailIntent.PutExtra(Android.Content.Intent.ExtraSubject, subject);
-               emailIntent.PutExtra(Android.Content.Intent.ExtraText, message + " " + TraceString);
+               emailIntent.PutExtra(Android.Content.Intent.ExtraText, message + " " + carName);
                emailIntent.SetType("message/rfc822");
                StartActivity(emailIntent);
             };

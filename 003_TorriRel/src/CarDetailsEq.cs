@@ -27,10 +27,10 @@ namespace TorriRel
         protected Resources                    res;
         protected Typeface                     tf;
 
-        protected IList<Equipment>             eq;
-        protected IList<Equipment>             eq1;
-        protected IList<Equipment>             eq2;
-        protected LinearLayout                 v;
+        protected IList<Equipment>             safetyEquipment;
+        protected IList<Equipment>             comfortEquipment;
+        protected IList<Equipment>             luxEquipment;
+        protected LinearLayout                 rootView;
 
 		protected override void OnCreate(Bundle bundle)
 		{
@@ -40,8 +40,7 @@ namespace TorriRel
 
             int idCar = Intent.Extras.GetInt("CarID", -1);
 
-            Context context = this;
-            res = context.Resources;
+            res = Resources;
             currency = res.GetString(Resource.String.priceCurrency);
             
             int screenType = Intent.Extras.GetInt("screenType", -1);
@@ -50,27 +49,27 @@ namespace TorriRel
 
             if (screenType == 1 || screenType == 2)
             {
-               v = LayoutInflater.Inflate(Resource.Layout.favorites_row, null, false) as LinearLayout;
-               _ll = v.FindViewById<LinearLayout>(Resource.Id.ll); 
-               SetContentView(v);
+               rootView = LayoutInflater.Inflate(Resource.Layout.favorites_row, null, false) as LinearLayout;
+               _ll = rootView.FindViewById<LinearLayout>(Resource.Id.ll); 
+               SetContentView(rootView);
             }
             else
             {
-               eq = global::TorriRel.BL.Managers.EquipmentManager.GetOptionalEquipmentForCar(car,1);
-               eq1 = global::TorriRel.BL.Managers.EquipmentManager.GetOptionalEquipmentForCar(car,2);
-               eq2 = global::TorriRel.BL.Managers.EquipmentManager.GetOptionalEquipmentForCar(car,3);
+               safetyEquipment = global::TorriRel.BL.Managers.EquipmentManager.GetOptionalEquipmentForCar(car,1);
+               comfortEquipment = global::TorriRel.BL.Managers.EquipmentManager.GetOptionalEquipmentForCar(car,2);
+               luxEquipment = global::TorriRel.BL.Managers.EquipmentManager.GetOptionalEquipmentForCar(car,3);
 
-               if (eq.Count == 0 && eq1.Count == 0 && eq2.Count == 0)
+               if (safetyEquipment.Count == 0 && comfortEquipment.Count == 0 && luxEquipment.Count == 0)
                {
                   noDetails();
                }
                else
                {
-                  v = LayoutInflater.Inflate(Resource.Layout.favorites_row, null, false) as LinearLayout;
+                  rootView = LayoutInflater.Inflate(Resource.Layout.favorites_row, null, false) as LinearLayout;
 
-                  _ll = v.FindViewById<LinearLayout>(Resource.Id.ll);
+                  _ll = rootView.FindViewById<LinearLayout>(Resource.Id.ll);
 
-                  SetContentView(v);
+                  SetContentView(rootView);
                }
             }
 
@@ -99,13 +98,12 @@ namespace TorriRel
 
         void fill_technical(int idCar)
         {
-            Context context = this;
-            Resources resource = context.Resources;
+            Resources resource = Resources;
             string selectedCountry = RegionInfo.CurrentRegion.ToString();
 
             TextView titleText = (TextView)FindViewById(Resource.Id.titleText);
             titleText.SetText(Resource.String.engine);
-            titleText.SetTypeface(tf, 0);
+            titleText.SetTypeface(tf, TypefaceStyle.Normal);
 
             StringBuilder sbEngine = new StringBuilder();
             sbEngine.Append(resource.GetString(Resource.String.technicalDetails));
@@ -144,9 +142,9 @@ namespace TorriRel
                 addRow(car.TransmissionLabel(), "");
             }
 
-            StringBuilder sbEffiency = new StringBuilder();
-            sbEffiency.Append(resource.GetString(Resource.String.effiency));
-            addHeader(sbEffiency.ToString());
+            StringBuilder sbEfficiency = new StringBuilder();
+            sbEfficiency.Append(resource.GetString(Resource.String.effiency));
+            addHeader(sbEfficiency.ToString());
 
             addRow(resource.GetString(Resource.String.fuelConsumption), car.FuelConsumptionLabel());
 
@@ -199,47 +197,47 @@ namespace TorriRel
         {
             TextView titleText = (TextView)FindViewById(Resource.Id.titleText);
             titleText.SetText(Resource.String.standardEquipment);
-            titleText.SetTypeface(tf, 0);
+            titleText.SetTypeface(tf, TypefaceStyle.Normal);
 
-            eq = EquipmentManager.GetStandardEquipmentForCar(car, 1);
+            safetyEquipment = EquipmentManager.GetStandardEquipmentForCar(car, 1);
 
-            if (eq.Count > 0)
+            if (safetyEquipment.Count > 0)
             {
                 StringBuilder sbSafety = new StringBuilder();
                 sbSafety.Append(res.GetString(Resource.String.lblEquipmentSafety));
                 addHeader(sbSafety.ToString());
                 
-                for (int i = 0; i < eq.Count; i++)
+                for (int i = 0; i < safetyEquipment.Count; i++)
                 {                  
-                    addOneSideRow(eq[i].Name);
+                    addOneSideRow(safetyEquipment[i].Name);
                 }
             }
 
-            eq1 = EquipmentManager.GetStandardEquipmentForCar(car, 2);
+            comfortEquipment = EquipmentManager.GetStandardEquipmentForCar(car, 2);
 
-            if (eq1.Count > 0)
+            if (comfortEquipment.Count > 0)
             {
                 StringBuilder sbComfort = new StringBuilder();
                 sbComfort.Append(res.GetString(Resource.String.lblEquipmentComfort));
                 addHeader(sbComfort.ToString());
 
-                for (int i = 0; i < eq1.Count; i++)
+                for (int i = 0; i < comfortEquipment.Count; i++)
                 {
-                    addOneSideRow(eq1[i].Name);
+                    addOneSideRow(comfortEquipment[i].Name);
                 }
             }
 
-            eq2 = EquipmentManager.GetStandardEquipmentForCar(car, 3);
+            luxEquipment = EquipmentManager.GetStandardEquipmentForCar(car, 3);
 
-            if (eq2.Count > 0)
+            if (luxEquipment.Count > 0)
             {
                 StringBuilder sbLUX = new StringBuilder();
                 sbLUX.Append(res.GetString(Resource.String.lblEquipmentLux));
                 addHeader(sbLUX.ToString());
 
-                for (int i = 0; i < eq2.Count; i++)
+                for (int i = 0; i < luxEquipment.Count; i++)
                 {
-                    addOneSideRow(eq2[i].Name);
+                    addOneSideRow(luxEquipment[i].Name);
                 }
             }
          }
@@ -248,131 +246,131 @@ namespace TorriRel
         {
             TextView titleText = (TextView)FindViewById(Resource.Id.titleText);
             titleText.SetText(Resource.String.optionalEquipment);
-            titleText.SetTypeface(tf, 0);
+            titleText.SetTypeface(tf, TypefaceStyle.Normal);
 
-            if (eq.Count > 0)
+            if (safetyEquipment.Count > 0)
             {
                           
                 StringBuilder sbSafety = new StringBuilder();
                 sbSafety.Append(res.GetString(Resource.String.lblEquipmentSafety));
                 addHeader(sbSafety.ToString());
 
-                for (int i = 0; i < eq.Count; i++)
+                for (int i = 0; i < safetyEquipment.Count; i++)
                 {   
-                    addOptional(eq[i].Name, eq[i].OptionalEquipmentPrice.ToString());
+                    addOptional(safetyEquipment[i].Name, safetyEquipment[i].OptionalEquipmentPrice.ToString());
                 }
             }
 
-            if (eq1.Count > 0)
+            if (comfortEquipment.Count > 0)
             {              
                 StringBuilder sbComfort = new StringBuilder();
                 sbComfort.Append(res.GetString(Resource.String.lblEquipmentComfort));
                 addHeader(sbComfort.ToString());
 
-                for (int i = 0; i < eq1.Count; i++)
+                for (int i = 0; i < comfortEquipment.Count; i++)
                 {                 
-                    addOptional(eq1[i].Name, eq1[i].OptionalEquipmentPrice.ToString());
+                    addOptional(comfortEquipment[i].Name, comfortEquipment[i].OptionalEquipmentPrice.ToString());
                 }
             }
 
-            if (eq2.Count > 0)
+            if (luxEquipment.Count > 0)
             {               
                 StringBuilder sbLUX = new StringBuilder();
                 sbLUX.Append(res.GetString(Resource.String.lblEquipmentLux));
                 addHeader(sbLUX.ToString());
 
-                for (int i = 0; i < eq2.Count; i++)
+                for (int i = 0; i < luxEquipment.Count; i++)
                 {                  
-                    addOptional(eq2[i].Name, eq2[i].OptionalEquipmentPrice.ToString());
+                    addOptional(luxEquipment[i].Name, luxEquipment[i].OptionalEquipmentPrice.ToString());
                 }
             }
      }
 
         private void addHeader(string headerString)
         {
-            var hdr_1 = new TextView(this);
-            hdr_1.SetBackgroundResource(Resource.Drawable.textview_square_header);
-            hdr_1.SetTextColor(global::Android.Graphics.Color.White);
-            hdr_1.SetTextSize(ComplexUnitType.Sp, 20);
-            hdr_1.SetTypeface(tf, 0);
-            hdr_1.SetMinHeight(20);
-            hdr_1.SetPadding(10,0,0,0);
-            hdr_1.Text=headerString;
+            var header = new TextView(this);
+            header.SetBackgroundResource(Resource.Drawable.textview_square_header);
+            header.SetTextColor(global::Android.Graphics.Color.White);
+            header.SetTextSize(ComplexUnitType.Sp, 20);
+            header.SetTypeface(tf, TypefaceStyle.Normal);
+            header.SetMinHeight(20);
+            header.SetPadding(10,0,0,0);
+            header.Text=headerString;
 
-            _ll.AddView(hdr_1);    
+            _ll.AddView(header);    
         }
 
         private LinearLayout addRow(string leftString, string rightString)
         {
-            LinearLayout r_1 = (LinearLayout)LayoutInflater.Inflate(Resource.Layout.details_row_1_choice, null, false) as LinearLayout;
+            LinearLayout row = (LinearLayout)LayoutInflater.Inflate(Resource.Layout.details_row_1_choice, null, false);
 
-            TextView leftText = r_1.FindViewById<TextView>(Resource.Id.leftEq);
-            TextView rightText = r_1.FindViewById<TextView>(Resource.Id.rightEq);
+            TextView leftText = row.FindViewById<TextView>(Resource.Id.leftEq);
+            TextView rightText = row.FindViewById<TextView>(Resource.Id.rightEq);
 
-            leftText.SetTypeface(tf, 0);
-            rightText.SetTypeface(tf, 0);
+            leftText.SetTypeface(tf, TypefaceStyle.Normal);
+            rightText.SetTypeface(tf, TypefaceStyle.Normal);
 
             leftText.Text = leftString;
             rightText.Text = rightString;
 
-            var hli = new View(this);
-            hli.SetBackgroundResource(Resource.Drawable.textview_details_one_choice);
-            hli.SetMinimumHeight(1);
+            var line = new View(this);
+            line.SetBackgroundResource(Resource.Drawable.textview_details_one_choice);
+            line.SetMinimumHeight(1);
 
-            _ll.AddView(r_1);
-            _ll.AddView(hli);
+            _ll.AddView(row);
+            _ll.AddView(line);
             return _ll;      
         }
 
         private LinearLayout addOneSideRow(string rightString)
         {
-            var r_1 = new TextView(this);
-            r_1.SetTextColor(Android.Graphics.Color.Black);
-            r_1.SetBackgroundResource(Resource.Drawable.textview_details_optional);
-            r_1.SetTextSize(ComplexUnitType.Sp, 18);
-            r_1.Text = rightString;
-            r_1.SetTypeface(tf, 0);
-            r_1.SetPadding(6,4,0,4);
+            var row = new TextView(this);
+            row.SetTextColor(Android.Graphics.Color.Black);
+            row.SetBackgroundResource(Resource.Drawable.textview_details_optional);
+            row.SetTextSize(ComplexUnitType.Sp, 18);
+            row.Text = rightString;
+            row.SetTypeface(tf, TypefaceStyle.Normal);
+            row.SetPadding(6,4,0,4);
 
-            _ll.AddView(r_1);
+            _ll.AddView(row);
 
-            var hli = new View(this);
-            hli.SetBackgroundResource(Resource.Drawable.textview_details_one_choice);
-            hli.SetMinimumHeight(1);
+            var line = new View(this);
+            line.SetBackgroundResource(Resource.Drawable.textview_details_one_choice);
+            line.SetMinimumHeight(1);
 
-            _ll.AddView(hli);       
+            _ll.AddView(line);       
             return _ll;         
         }
 
         private void noDetails()
         {
-            v = LayoutInflater.Inflate(Resource.Layout.details_none, null, false) as LinearLayout;
-            _ll = v.FindViewById<LinearLayout>(Resource.Id.ll);
-            SetContentView(v);
+            rootView = LayoutInflater.Inflate(Resource.Layout.details_none, null, false) as LinearLayout;
+            _ll = rootView.FindViewById<LinearLayout>(Resource.Id.ll);
+            SetContentView(rootView);
 
             TextView noDetails = FindViewById<TextView>(Resource.Id.noDetails);
-            noDetails.SetTypeface(tf, 0);
+            noDetails.SetTypeface(tf, TypefaceStyle.Normal);
         }
 
         private LinearLayout addOptional(string rightString, string price)
         {
-            LinearLayout r_2 = (LinearLayout)LayoutInflater.Inflate(Resource.Layout.details_row_2_choices, null, false) as LinearLayout;
+            LinearLayout row = (LinearLayout)LayoutInflater.Inflate(Resource.Layout.details_row_2_choices, null, false);
 
-            TextView leftText = r_2.FindViewById<TextView>(Resource.Id.leftEq);
-            TextView rightText = r_2.FindViewById<TextView>(Resource.Id.rightEq);
+            TextView leftText = row.FindViewById<TextView>(Resource.Id.leftEq);
+            TextView rightText = row.FindViewById<TextView>(Resource.Id.rightEq);
 
-            leftText.SetTypeface(tf, 0);
-            rightText.SetTypeface(tf, 0);
+            leftText.SetTypeface(tf, TypefaceStyle.Normal);
+            rightText.SetTypeface(tf, TypefaceStyle.Normal);
 
             leftText.Text = rightString;
             rightText.Text = price + " " + currency;
 
-            var hli = new View(this);
-            hli.SetBackgroundResource(Resource.Drawable.textview_details_one_choice);
-            hli.SetMinimumHeight(1);
+            var line = new View(this);
+            line.SetBackgroundResource(Resource.Drawable.textview_details_one_choice);
+            line.SetMinimumHeight(1);
 
-            _ll.AddView(r_2);
-            _ll.AddView(hli);       
+            _ll.AddView(row);
+            _ll.AddView(line);       
             return _ll;  
         }
 

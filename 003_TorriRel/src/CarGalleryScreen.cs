@@ -53,8 +53,8 @@ namespace TorriRel
 
 			// The screen's pixel size goes to the adapter, which uses the width as each image's
 			// display width.
-			int width = (int)outMetrics.WidthPixels;
-			int height = (int)outMetrics.HeightPixels;
+			int width = outMetrics.WidthPixels;
+			int height = outMetrics.HeightPixels;
 		
 		
 			for (int i = 0; i < car.PhotosFullURLs.Count; i++) {
@@ -147,7 +147,7 @@ namespace TorriRel
 			// Starts this screen's analytics session and sets hits to be sent every 5 seconds;
 			// OnStop ends the session.
 			EasyTracker.GetInstance (this).ActivityStart (this);
-			((ServiceManager)GAServiceManager.Instance).SetLocalDispatchPeriod (5);
+			GAServiceManager.Instance.SetLocalDispatchPeriod (5);
 		}
 
 		protected override void OnStop ()

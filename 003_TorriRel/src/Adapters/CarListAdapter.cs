@@ -70,8 +70,6 @@ namespace TorriRel.Adapters
         public override View GetView(int position, View convertView, ViewGroup parent)
         {
 
-            Car car = cars[position];
-
             var view = (convertView ?? context.LayoutInflater.
             Inflate(Resource.Layout.listItem, parent, false)) as LinearLayout;
 
@@ -83,10 +81,10 @@ namespace TorriRel.Adapters
             TextView textBox3 = view.FindViewById<TextView>(Resource.Id.textView3);
             TextView textBox4 = view.FindViewById<TextView>(Resource.Id.textView4);
 
-            textBox1.SetTypeface(tf, 0);
-            textBox2.SetTypeface(tf, 0);
-            textBox3.SetTypeface(tf, 0);
-            textBox4.SetTypeface(tf, 0);
+            textBox1.SetTypeface(tf, TypefaceStyle.Normal);
+            textBox2.SetTypeface(tf, TypefaceStyle.Normal);
+            textBox3.SetTypeface(tf, TypefaceStyle.Normal);
+            textBox4.SetTypeface(tf, TypefaceStyle.Normal);
 
             Resources resource = context.Resources;
             String priceCurrency = resource.GetString(Resource.String.priceCurrency);

@@ -57,7 +57,7 @@ namespace TorriRel.Adapters
 
 		public override View GetView(int position, View convertView, ViewGroup parent)
 		{
-			var item = rows[position];
+			Car currentCar = rows[position];
             
 			View view = null;
 
@@ -71,13 +71,11 @@ namespace TorriRel.Adapters
             TextView textBox2 = view.FindViewById<TextView>(Resource.Id.textView2);
             TextView textBox3 = view.FindViewById<TextView>(Resource.Id.textView3);
 
-            textBox1.SetTypeface(tf, 0);
-            textBox2.SetTypeface(tf, 0);
-            textBox3.SetTypeface(tf, 0);       
+            textBox1.SetTypeface(tf, TypefaceStyle.Normal);
+            textBox2.SetTypeface(tf, TypefaceStyle.Normal);
+            textBox3.SetTypeface(tf, TypefaceStyle.Normal);       
 
             ImageView carImage = view.FindViewById<ImageView>(Resource.Id.carImage);
-
-            Car currentCar = item;
 
             if (currentCar.PhotosFullURLs!=null)
             {
@@ -134,7 +132,7 @@ namespace TorriRel.Adapters
 
                var textBoxFav = builder.FindViewById<TextView>(Resource.Id.popuptextView);
                textBoxFav.Text = context.GetString(Resource.String.delInFav);
-               textBoxFav.SetTypeface(tf, 0);
+               textBoxFav.SetTypeface(tf, TypefaceStyle.Normal);
 
                View button = builder.FindViewById(Resource.Id.popupButton);
 

@@ -20,18 +20,18 @@ namespace TorriRel.Adapters
 	public class ImageAdapter : BaseAdapter
 {
     Context context;
-	protected int x;
-	protected int y;
+	protected int width;
+	protected int height;
 	protected List<Bitmap> images = new List<Bitmap> ();
     /// <summary>
-    /// z is stored as the display width and d as a starting height, and the list is kept by
+    /// width is the display width and height a starting height, and the list is kept by
     /// reference, so bitmaps the caller adds later show up after a data-set-changed notice.
     /// </summary>
-    public ImageAdapter(Context c,List<Bitmap> i,int z, int d) {
-        context = c;
-        images = i;
-		x = z;
-		y = d;
+    public ImageAdapter(Context context,List<Bitmap> images,int width, int height) {
+        this.context = context;
+        this.images = images;
+		this.width = width;
+		this.height = height;
     }
 
 	public override int Count {
@@ -54,9 +54,9 @@ namespace TorriRel.Adapters
 		ImageView imageView = new ImageView (context);
 		imageView.SetPadding (30, 0, 30, 0);
 		imageView.SetImageBitmap (images [position]);
-		// Integer arithmetic: with x = 1080 and an 800×600 bitmap, y = 1080 * 600 / 800 = 810.
-		y = x * images[position].Height / images[position].Width;
-		imageView.LayoutParameters = new Gallery.LayoutParams (x, y);
+		// Integer arithmetic: with width = 1080 and an 800×600 bitmap, height = 1080 * 600 / 800 = 810.
+		height = width * images[position].Height / images[position].Width;
+		imageView.LayoutParameters = new Gallery.LayoutParams (width, height);
 		imageView.SetScaleType (ImageView.ScaleType.CenterCrop);
 
 		return imageView;

@@ -55,13 +55,11 @@ namespace TorriRel.Androids.Screens
 			likeButton = FindViewById<ImageButton>(Resource.Id.LikeButton);
 			likeButton.Click += new EventHandler(_favouriteButton_Click);
 			gallery = FindViewById<ImageButton>(Resource.Id.Gallery);
-			Context context1 = this;
-			Resources resources1 = context1.Resources;
-			String currency = resources1.GetString(Resource.String.WalutaPL);
+			String currency = Resources.GetString(Resource.String.WalutaPL);
 			country = RegionInfo.CurrentRegion.ToString();
 			menu = FindViewById<FlyOutContainer>(Resource.Id.FlyOutContainer1);
 			View leftTopMenu = FindViewById(Resource.Id.SmallMenu);
-			View leftMsToRighMenu = FindViewById(Resource.Id.gallery);
+			View menuGallery = FindViewById(Resource.Id.gallery);
 			View share = FindViewById(Resource.Id.share);
 			View findDealer = FindViewById(Resource.Id.dealers);
 			View backHome = FindViewById(Resource.Id.home);
@@ -93,7 +91,7 @@ namespace TorriRel.Androids.Screens
 			{
 				galleryGo ();          
 			};
-			leftMsToRighMenu.Click += delegate
+			menuGallery.Click += delegate
 			{
 				galleryGo ();          
 			};
@@ -104,7 +102,7 @@ namespace TorriRel.Androids.Screens
 					NetworkInfo networkInfo = connec.ActiveNetworkInfo;
 					if(networkInfo == null || !networkInfo.IsConnected){
 						Dialog builder = new Dialog(this);
-						builder.RequestWindowFeature(1);
+						builder.RequestWindowFeature((int)WindowFeatures.NoTitle);
 						builder.SetContentView(Resource.Layout.ErrorDialog);
 						TextView downloadText = builder.FindViewById<TextView>(Resource.Id.SuccessPublishOkButton);
 						downloadText.SetText(Resource.String.errorInternetConnection);
@@ -117,7 +115,7 @@ namespace TorriRel.Androids.Screens
 						builder.Show();
 					}else{
 						Dialog builder = new Dialog(this);
-						builder.RequestWindowFeature(1);
+						builder.RequestWindowFeature((int)WindowFeatures.NoTitle);
 						builder.SetContentView(Resource.Layout.DealerQuestion);
 						TextView title = builder.FindViewById<TextView>(Resource.Id.SuccessPublishOkButton);
 						title.SetTypeface(tf, TypefaceStyle.Normal);
@@ -140,7 +138,7 @@ namespace TorriRel.Androids.Screens
 					}
 				}else{
 					Dialog builder = new Dialog(this);
-					builder.RequestWindowFeature(1);
+					builder.RequestWindowFeature((int)WindowFeatures.NoTitle);
 					builder.SetContentView(Resource.Layout.ErrorDialog);
 					TextView downloadText = builder.FindViewById<TextView>(Resource.Id.SuccessPublishOkButton);
 					downloadText.SetTypeface(tf, TypefaceStyle.Normal);
@@ -160,7 +158,7 @@ namespace TorriRel.Androids.Screens
 				this.StartActivity (intent);
 				}else{
 					Dialog builder = new Dialog(this);
-					builder.RequestWindowFeature(1);
+					builder.RequestWindowFeature((int)WindowFeatures.NoTitle);
 					builder.SetContentView(Resource.Layout.ErrorDialog);
 					TextView downloadText = builder.FindViewById<TextView>(Resource.Id.SuccessPublishOkButton);
 					downloadText.SetTypeface(tf, TypefaceStyle.Normal);
@@ -186,16 +184,12 @@ namespace TorriRel.Androids.Screens
 				homeActivity.AddFlags(ActivityFlags.ClearTop);
 				this.StartActivity(homeActivity);	
 			};
-			Boolean b = FavoritesManager.IsFavorite(id.ToString());
-			if(b){
+			if(FavoritesManager.IsFavorite(id.ToString())){
 				likeButton.SetImageResource(Resource.Drawable.like_active_icon);
 			}
 			if (id > -1)
 			{
 				car = CarManager.GetCarFullDetailsCDS(id);
-				String error = resources1.GetString(Resource.String.errorInternetConnection);
-				ConnectivityManager connec = (ConnectivityManager) GetSystemService (Context.ConnectivityService);
-				NetworkInfo networkInfo = connec.ActiveNetworkInfo;
 				if (car != null)
 				{
 					if(country!="PL"){
@@ -239,10 +233,10 @@ namespace TorriRel.Androids.Screens
 				downloadedImage.Clear ();
 			}
 			WebClient wc = new WebClient ();
-			System.Uri test = new System.Uri (car.PhotosFullURLs [0]);
-			byte[] TBytes = null;
+			System.Uri uri = new System.Uri (car.PhotosFullURLs [0]);
+			byte[] bytes = null;
 			try {
-				TBytes = await wc.DownloadDataTaskAsync (test);
+				bytes = await wc.DownloadDataTaskAsync (uri);
 			} catch (Exception e) {
 				Console.WriteLine (e.ToString ());
 				error = true;
@@ -250,10 +244,10 @@ namespace TorriRel.Androids.Screens
 			}
 			string Filename = "downloaded" + 0 + ".png";
             
-            var SDCardRoot = System.Environment.GetFolderPath (System.Environment.SpecialFolder.Personal);
-            var FilePath = System.IO.Path.Combine (SDCardRoot, Filename);
+            var personalFolder = System.Environment.GetFolderPath (System.Environment.SpecialFolder.Personal);
+            var FilePath = System.IO.Path.Combine (personalFolder, Filename);
             using (FileStream fs = new FileStream (FilePath, FileMode.Create)) {
-				await fs.WriteAsync (TBytes, 0, TBytes.Length);
+				await fs.WriteAsync (bytes, 0, bytes.Length);
 				fs.Close ();
 			}
 			BitmapFactory.Options opts = new BitmapFactory.Options();
@@ -276,13 +270,13 @@ namespace TorriRel.Androids.Screens
 		}
 		protected override void OnResume()
 		{
-			Boolean b = FavoritesManager.IsFavorite(id.ToString());
-			if(!b){
+			Boolean favorite = FavoritesManager.IsFavorite(id.ToString());
+			if(!favorite){
 				likeButton.SetImageResource(Resource.Drawable.like_btn);
-				isFavorite = b;
+				isFavorite = favorite;
 			}else{
 				likeButton.SetImageResource(Resource.Drawable.like_active_icon);
-				isFavorite = b;
+				isFavorite = favorite;
 			}
 			base.OnResume();
 		}
@@ -304,7 +298,7 @@ namespace TorriRel.Androids.Screens
 					FavoritesManager.AddFavoriteSession(fav);
 					//so we can build a dialog
 					Dialog builder = new Dialog(this);
-					builder.RequestWindowFeature(1);
+					builder.RequestWindowFeature((int)WindowFeatures.NoTitle);
 					builder.SetContentView(Resource.Layout.ErrorDialog);
 					TextView downloadText = builder.FindViewById<TextView>(Resource.Id.SuccessPublishOkButton);
 					downloadText.Text = GetString(Resource.String.favadd);
@@ -323,7 +317,7 @@ namespace TorriRel.Androids.Screens
 
 					//so we can build a dialog
 					Dialog builder = new Dialog(this);
-					builder.RequestWindowFeature(1);
+					builder.RequestWindowFeature((int)WindowFeatures.NoTitle);
 					builder.SetContentView(Resource.Layout.ErrorDialog);
 					TextView downloadText = builder.FindViewById<TextView>(Resource.Id.SuccessPublishOkButton);
 					downloadText.Text = GetString(Resource.String.favremove);
@@ -384,7 +378,7 @@ namespace TorriRel.Androids.Screens
 			NetworkInfo networkInfo = connec.ActiveNetworkInfo;
 			if(car == null || car.PhotosFullURLs.Count == 0 || error){
 				Dialog builder = new Dialog(this);
-				builder.RequestWindowFeature(1);
+				builder.RequestWindowFeature((int)WindowFeatures.NoTitle);
 				builder.SetContentView(Resource.Layout.ErrorDialog);
 				TextView downloadText = builder.FindViewById<TextView>(Resource.Id.SuccessPublishOkButton);
 				downloadText.SetText(Resource.String.errorGallery);
@@ -397,7 +391,7 @@ namespace TorriRel.Androids.Screens
 				builder.Show();
 			}else if(networkInfo == null || !networkInfo.IsConnected){
 				Dialog builder = new Dialog(this);
-				builder.RequestWindowFeature(1);
+				builder.RequestWindowFeature((int)WindowFeatures.NoTitle);
 				builder.SetContentView(Resource.Layout.ErrorDialog);
 				TextView downloadText = builder.FindViewById<TextView>(Resource.Id.SuccessPublishOkButton);
 				downloadText.SetText(Resource.String.errorInternetConnection);
@@ -427,8 +421,8 @@ namespace TorriRel.Androids.Screens
 		}
 		public String getLocalIpAddress(Context context) {
 			WifiManager wifiManager = (WifiManager) context.GetSystemService(Context.WifiService);
-			int x = wifiManager.ConnectionInfo.IpAddress;
-			System.Net.IPAddress ip = new System.Net.IPAddress((uint)x);
+			int address = wifiManager.ConnectionInfo.IpAddress;
+			System.Net.IPAddress ip = new System.Net.IPAddress((uint)address);
 			Console.WriteLine("Local IP "+ip.ToString()+string.Empty);
 			return ip.ToString();
 		}
@@ -450,13 +444,13 @@ namespace TorriRel.Androids.Screens
 		public String getNetworkIpAddress() {
 			string ipAddress = string.Empty;
 			//Enumeration each net
-			var ee = NetworkInterface.NetworkInterfaces;
-			var i2 = 0;
-			while (ee.HasMoreElements) {
-				i2++;
-				var eee = (NetworkInterface)ee.NextElement();
-				if (i2 == 6) {
-					ipAddress = eee.ToString ();
+			var interfaces = NetworkInterface.NetworkInterfaces;
+			var index = 0;
+			while (interfaces.HasMoreElements) {
+				index++;
+				var networkInterface = (NetworkInterface)interfaces.NextElement();
+				if (index == 6) {
+					ipAddress = networkInterface.ToString ();
 					Regex ipv4orv6 = new Regex(@"\b\d{1,3}\.\d{1,3}\.\d{1,3}\.\d{1,3}\b");
 					MatchCollection ipv4orv6results = ipv4orv6.Matches (ipAddress);
 					if (ipv4orv6results.Count > 0) {
@@ -469,7 +463,6 @@ namespace TorriRel.Androids.Screens
 		public String getEmail(){
 			AccountManager accountManager = AccountManager.Get (this);
 			Account[] accounts = accountManager.GetAccountsByType ("com.google");
-			int size = accounts.Length;
 			return accounts[0].Name;
 		}
 		public void sendToApiOffert(){
@@ -478,8 +471,8 @@ namespace TorriRel.Androids.Screens
 			string ip = string.Empty;
 			ConnectivityManager connectivityManager = (ConnectivityManager) GetSystemService(Context.ConnectivityService);
 			NetworkInfo.State wifi = connectivityManager.GetNetworkInfo(ConnectivityType.Wifi).GetState();
-			NetworkInfo.State quick = connectivityManager.GetNetworkInfo(ConnectivityType.Mobile).GetState();
-			if (quick == NetworkInfo.State.Connected) {
+			NetworkInfo.State mobile = connectivityManager.GetNetworkInfo(ConnectivityType.Mobile).GetState();
+			if (mobile == NetworkInfo.State.Connected) {
 				ip = getNetworkIpAddress ();
 			} else if (wifi == NetworkInfo.State.Connected) {
 				ip = getLocalIpAddress (this);
@@ -493,7 +486,7 @@ namespace TorriRel.Androids.Screens
 			string url = string.Empty;
 			if(getTelephoneNumber () == "null"){
 				Dialog builder = new Dialog (this);
-				builder.RequestWindowFeature (1);
+				builder.RequestWindowFeature ((int)WindowFeatures.NoTitle);
 				builder.SetContentView (Resource.Layout.DealerTelephoneQuestion);
 				EditText number = builder.FindViewById<EditText> (Resource.Id.dealerTelephone);
 				View ok = builder.FindViewById(Resource.Id.ErrorPublishOkButton);
@@ -516,7 +509,7 @@ namespace TorriRel.Androids.Screens
 		}
 		public void dialog(int i){
 			Dialog builder = new Dialog(this);
-			builder.RequestWindowFeature(1);
+			builder.RequestWindowFeature((int)WindowFeatures.NoTitle);
 			builder.SetContentView(Resource.Layout.ErrorDialog);
 			TextView downloadText = builder.FindViewById<TextView>(Resource.Id.SuccessPublishOkButton);
 			if(i==1){

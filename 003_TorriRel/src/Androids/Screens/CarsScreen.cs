@@ -34,8 +34,8 @@ namespace TorriRel.Androids.Screens
 		protected IList<BL.Make> makes;
 		protected IList<BL.Model> models;
 		protected IList<BL.VersionGeneral> versions;
-		protected IList<BL.Generation> generation;
-		protected TextView tittle;
+		protected IList<BL.Generation> generations;
+		protected TextView title;
 		protected TextView selectCar;
 		protected BL.Model selectedModel;
 		protected BL.VersionGeneral selectedVersion;
@@ -51,7 +51,7 @@ namespace TorriRel.Androids.Screens
 		/// UpdateGenerationSpinner sets this to 1 when the chosen model has generations and to 0
 		/// otherwise.
 		/// </summary>
-		public int flag;
+		public int hasGenerations;
 		/// <summary>
 		/// Static, so the chosen make is shared by every instance of this screen and outlives it.
 		/// InitMakeSpinner resets it to the make placeholder.
@@ -63,12 +63,12 @@ namespace TorriRel.Androids.Screens
 		/// Placeholder entry appended to the model list each time that list is rebuilt. Its name is
 		/// the upper-cased model resource string that the placeholder checks compare against.
 		/// </summary>
-		protected BL.Model model;
+		protected BL.Model modelPlaceholder;
 		/// <summary>
 		/// Placeholder entry for the body type list; it plays the same role as the model
 		/// placeholder.
 		/// </summary>
-		protected BL.VersionGeneral version;
+		protected BL.VersionGeneral versionPlaceholder;
 		protected TextView noCarText;
 
 		protected override void OnCreate(Android.OS.Bundle bundle)
@@ -76,10 +76,10 @@ namespace TorriRel.Androids.Screens
             base.OnCreate(bundle);
 			SetContentView(Resource.Layout.Cars);
 			
-			tittle = FindViewById<TextView>(Resource.Id.taskbarText);
+			title = FindViewById<TextView>(Resource.Id.taskbarText);
 			selectCar = FindViewById<TextView>(Resource.Id.selectCarText);
 			var font = Typeface.CreateFromAsset(Assets, "fonts/ProximaNova-Regular.otf");
-			tittle.SetTypeface(font, TypefaceStyle.Normal);
+			title.SetTypeface(font, TypefaceStyle.Normal);
 			selectCar.SetTypeface(font, TypefaceStyle.Normal);
 			// The region code is compared with "PL" to decide whether model and body type names
 			// are rewritten.
@@ -93,12 +93,12 @@ namespace TorriRel.Androids.Screens
 			// Stays hidden until UpdateGenerationSpinner finds generations after a body type is
 			// chosen.
 			generationSpinner.Visibility = Android.Views.ViewStates.Gone;
-			model = new BL.Model();
-			model.Modelname = GetString(Resource.String.s_MODEL).ToUpper();
+			modelPlaceholder = new BL.Model();
+			modelPlaceholder.Modelname = GetString(Resource.String.s_MODEL).ToUpper();
 			models = new List<BL.Model>();
 			versions = new List<BL.VersionGeneral>();
-			version = new BL.VersionGeneral();
-			version.Name = GetString(Resource.String.s_VERSION).ToUpper();
+			versionPlaceholder = new BL.VersionGeneral();
+			versionPlaceholder.Name = GetString(Resource.String.s_VERSION).ToUpper();
 			
 			// InitMakeSpinner selects the make placeholder. The later Init calls only attach
 			// handlers, so the lower spinners have no items until a make is chosen.
@@ -142,7 +142,7 @@ namespace TorriRel.Androids.Screens
 			generationSpinner.ItemSelected +=  delegate(object sender, AdapterView.ItemSelectedEventArgs e)
 			{
 				// The placeholder, last in the list, chooses no generation.
-				selectedGeneration = e.Position < generation.Count - 1 ? generation[e.Position] : null;
+				selectedGeneration = e.Position < generations.Count - 1 ? generations[e.Position] : null;
 				// The handler already runs on the UI thread, so RunOnUiThread runs the lambda at
 				// once. UpdateCarList sees the chosen generation and runs the three-argument
 				// query. Clearing the generation afterwards makes later model or body type changes
@@ -162,8 +162,8 @@ namespace TorriRel.Androids.Screens
 			{
 				selectedVersion = versions[e.Position];
 				RunOnUiThread(() => {
-					// The generation spinner is refilled first because it sets flag, which
-					// UpdateCarList reads to choose its query.
+					// The generation spinner is refilled for the new body type before the list is
+					// requeried.
 					UpdateGenerationSpinner();
 					UpdateCarList();
 				});
@@ -295,7 +295,7 @@ namespace TorriRel.Androids.Screens
 						models.Clear();
 					}
 					
-					models.Add(model);
+					models.Add(modelPlaceholder);
 					ArrayAdapter<BL.Model> adapter = new ArrayAdapter<BL.Model> (this, Resource.Layout.spinner_item, models);
 					adapter.SetDropDownViewResource (Resource.Layout.spinner_dropdown_item);
 					modelSpinner.Adapter = adapter;
@@ -337,7 +337,7 @@ namespace TorriRel.Androids.Screens
 					
 					// The placeholder goes last and is selected, so a new make starts with no
 					// model chosen.
-					models.Add(model);
+					models.Add(modelPlaceholder);
 					ArrayAdapter<BL.Model> adapter = new ArrayAdapter<BL.Model> (this, Resource.Layout.spinner_item, models);
 					adapter.SetDropDownViewResource (Resource.Layout.spinner_dropdown_item);
 					
@@ -371,7 +371,7 @@ namespace TorriRel.Androids.Screens
 						versions.Clear();
 					}
 					noCarText.Visibility = Android.Views.ViewStates.Visible;
-					versions.Add(version);
+					versions.Add(versionPlaceholder);
 					ArrayAdapter<BL.VersionGeneral> adapter = new ArrayAdapter<BL.VersionGeneral> (this, Resource.Layout.spinner_item, versions);
 					adapter.SetDropDownViewResource (Resource.Layout.spinner_dropdown_item);
 					versionSpinner.Adapter = adapter;
@@ -405,7 +405,7 @@ namespace TorriRel.Androids.Screens
 						}
 					}
 
-					versions.Add(version);
+					versions.Add(versionPlaceholder);
 					ArrayAdapter<BL.VersionGeneral> adapter = new ArrayAdapter<BL.VersionGeneral> (this, Resource.Layout.spinner_item, versions);
 					adapter.SetDropDownViewResource (Resource.Layout.spinner_dropdown_item);
 					
@@ -438,37 +438,37 @@ namespace TorriRel.Androids.Screens
 				else
 				{
 					noCarText.Visibility = Android.Views.ViewStates.Gone;
-					if(generation != null)
+					if(generations != null)
 					{
-						generation.Clear();
+						generations.Clear();
 					}
 					
 					// Generations are loaded for the whole model; they are not narrowed by the
 					// chosen body type.
-					generation = GenerationManager.GetGenerations(selectedModel);
+					generations = GenerationManager.GetGenerations(selectedModel);
 					// The placeholder goes last and is selected, so a new body type starts with no
 					// generation chosen.
-					generation.Add(new BL.Generation { Generationname = GetString(Resource.String.s_GENERATION) });
+					generations.Add(new BL.Generation { Generationname = GetString(Resource.String.s_GENERATION) });
 					
-					for(int i=0; i<generation.Count; i++)
+					for(int i=0; i<generations.Count; i++)
 					{
-						generation[i].Generationname = generation[i].Generationname.ToUpper();
+						generations[i].Generationname = generations[i].Generationname.ToUpper();
 					}
-					ArrayAdapter<BL.Generation> adapter = new ArrayAdapter<BL.Generation> (this, Resource.Layout.spinner_item, generation);
+					ArrayAdapter<BL.Generation> adapter = new ArrayAdapter<BL.Generation> (this, Resource.Layout.spinner_item, generations);
 					adapter.SetDropDownViewResource (Resource.Layout.spinner_dropdown_item);
 					generationSpinner.Adapter = adapter;
-					generationSpinner.SetSelection(generation.Count - 1);
+					generationSpinner.SetSelection(generations.Count - 1);
 					
 					// Flag 1 shows the spinner. Flag 0 hides it.
-					if(generation.Count > 1 && selectedVersion.Name != GetString(Resource.String.s_VERSION).ToUpper())
+					if(generations.Count > 1 && selectedVersion.Name != GetString(Resource.String.s_VERSION).ToUpper())
 					{
-						flag = 1;
+						hasGenerations = 1;
 						generationSpinner.Enabled = true;
 						generationSpinner.Visibility = Android.Views.ViewStates.Visible;
 					} 
 					else 
 					{
-						flag = 0;
+						hasGenerations = 0;
 						generationSpinner.Enabled = false;
 						generationSpinner.Visibility = Android.Views.ViewStates.Gone;
 					}

@@ -21,7 +21,7 @@ namespace TorriRel.Androids.Screens
         protected System.Collections.Generic.IList<Favorite> favorites;
         protected System.Collections.Generic.IList<Session> sessions;
         protected Android.Widget.ListView favoritesListView;
-        protected int flag;
+        protected int hasFavorites;
         int lastScrollY = -1;
 
         protected override void OnCreate(Bundle bundle)
@@ -41,7 +41,7 @@ namespace TorriRel.Androids.Screens
 
                 ImageButton deleteButton=FindViewById<ImageButton>(Resource.Id.closeButton);
 
-                flag = 1;
+                hasFavorites = 1;
 
                 if (favoritesListView != null)
                 {
@@ -58,11 +58,11 @@ namespace TorriRel.Androids.Screens
                 SetContentView(Resource.Layout.favorites_empty);
                 TextView noFavTextView = FindViewById<TextView>(Resource.Id.noFav);
 
-                noFavTextView.SetTypeface(tf, 0);  
+                noFavTextView.SetTypeface(tf, TypefaceStyle.Normal);  
              }
 
             TextView titleText = FindViewById<TextView>(Resource.Id.titleText);
-            titleText.SetTypeface(tf, 0); 
+            titleText.SetTypeface(tf, TypefaceStyle.Normal); 
 
             ImageButton backButton = FindViewById<ImageButton>(Resource.Id.backButton);
 
@@ -77,7 +77,7 @@ namespace TorriRel.Androids.Screens
             
             base.OnPause();
 
-            if (flag==1)
+            if (hasFavorites==1)
             {
                 if (favoritesListView.FirstVisiblePosition < 5)
                 {

@@ -112,7 +112,7 @@ namespace TorriRel.Androids.Screens
 		{
 			base.OnStart ();
 			EasyTracker.GetInstance (this).ActivityStart (this);
-			((ServiceManager)GAServiceManager.Instance).SetLocalDispatchPeriod (5);
+			GAServiceManager.Instance.SetLocalDispatchPeriod (5);
 		}
 
 		protected override void OnStop ()
