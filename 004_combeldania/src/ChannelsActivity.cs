@@ -68,9 +68,8 @@ namespace com.beldania
 
             DisplayMetrics metrics = this.Resources.DisplayMetrics;           
             int width = metrics.WidthPixels;
-            float pixels = (int)(this.Resources.DisplayMetrics.Density * (float)60 * 1.3);
+            float pixels = (int)(this.Resources.DisplayMetrics.Density * 60 * 1.3);
             width -= (int)pixels;
-            int height = metrics.HeightPixels;
 
             view.BarOffset = 10;
             int barscount = 14;

@@ -55,8 +55,7 @@ namespace com.beldania
 
         public static Android.Graphics.Color GetDisabledColor()
         {
-            Android.Graphics.Color c = new Android.Graphics.Color(248, 248, 248, 50);
-            return c;
+            return new Android.Graphics.Color(248, 248, 248, 50);
         }
 
         /// <summary>

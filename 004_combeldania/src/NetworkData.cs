@@ -16,7 +16,7 @@ namespace com.beldania
         private static Context _context;
         private static List<ScanResult> _scansCache;
 
-        public static string bbsid { get; set; }
+        public static string bssid { get; set; }
         public static int ipaddr { get; set; }
         public static string mac { get; set; }
         public static int LinkSpeed { get; set; }

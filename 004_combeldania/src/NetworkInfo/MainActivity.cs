@@ -89,7 +89,7 @@ namespace com.beldania.NetworkInfo
         /// </summary>
         private void onUpdateData(Object sender, EventArgs e)
         {
-            NetworkData.bbsid = _wifiManager.ConnectionInfo.BSSID;
+            NetworkData.bssid = _wifiManager.ConnectionInfo.BSSID;
             NetworkData.Rssi = _wifiManager.ConnectionInfo.Rssi;
             NetworkData.ipaddr = _wifiManager.ConnectionInfo.IpAddress;
             NetworkData.mac = _wifiManager.ConnectionInfo.MacAddress;
@@ -122,8 +122,7 @@ namespace com.beldania.NetworkInfo
                     // shows the Disconnected text even if an old SSID is still stored.
                     if (string.IsNullOrEmpty(_textName.Text) || _wifiManager.ConnectionInfo.NetworkId == -1)
                     {
-                        var text = this.Resources.GetString(Resource.String.Disconnected);
-                        _textName.Text = text;
+                        _textName.Text = this.Resources.GetString(Resource.String.Disconnected);
                     }
 
                     _textDec.Text = string.Format("{0} dB", NetworkData.Rssi);
@@ -236,9 +235,8 @@ namespace com.beldania.NetworkInfo
 
             DisplayMetrics metrics = this.Resources.DisplayMetrics;
             int width = metrics.WidthPixels;
-            float pixels = (int)(this.Resources.DisplayMetrics.Density * (float)60 * 1.3);
+            float pixels = (int)(this.Resources.DisplayMetrics.Density * 60 * 1.3);
             width -= (int)pixels;
-            int height = metrics.HeightPixels;
 
             view.BarOffset = 10;
             int barscount = Helper.maxBars;
@@ -247,8 +245,7 @@ namespace com.beldania.NetworkInfo
 
         private int ConvertPixelsToDp(float pixelValue)
         {
-            var dp = (int)((pixelValue) / this.Resources.DisplayMetrics.Density);
-            return dp;
+            return (int)(pixelValue / this.Resources.DisplayMetrics.Density);
         }
                
         protected void ShowAds()
