@@ -1,4 +1,4 @@
-// Tests of the DFP interstitial binding (part 001, jobs A1 and A2) on the host's JNI stand-in and the AdMob stand-in's Java side.
+// Tests of the DFP interstitial binding (jobs A1 and A2) on the host's JNI stand-in and the AdMob stand-in's Java side.
 using System;
 using System.Collections.Generic;
 using Android.App;

@@ -1,4 +1,4 @@
-// Example of the DFP interstitial binding (part 001) on the stand-in Android host: an ad for an activity, its AppEvent handler, two app events from the ad.
+// Example of the DFP interstitial binding on the stand-in Android host: an ad for an activity, its AppEvent handler, two app events from the ad.
 using System;
 using Android.App;
 using Com.Google.Ads;
